@@ -1,0 +1,28 @@
+using UnityEngine;
+public class RollObstacle : ObstacleBase
+{
+    public override void GetItem()
+    {
+        // While rolling the obstacle is passed under, so base.GetItem is skipped; only RollAndJump
+        // items add to the dodge count.
+        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Roll)
+        {
+            if (itemType == ItemType.RollAndJump)
+                MonoSingletonBase<GameData>.Instance.XiahuaRollAndJumpCount++;
+        }
+        else
+        {
+            base.GetItem();
+        }
+    }
+
+    public override void Reset()
+    {
+        base.Reset();
+        // Children are zeroed so a pooled obstacle reuses clean offsets.
+        for (int i = 0, iMax = this.transform.childCount; i < iMax; i++)
+        {
+            this.transform.GetChild(i).localPosition = Vector3.zero;
+        }
+    }
+}
