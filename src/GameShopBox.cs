@@ -1,7 +1,7 @@
 using UnityEngine;
 using Holoville.HOTween;
 
-public class GameShopBox : MonoBehaviour {
+public class GameShopBox : UIBoxBase {
 
     public static GameShopBox Instance;
 
@@ -42,7 +42,7 @@ public class GameShopBox : MonoBehaviour {
     /// <summary>
     /// 初始化
     /// </summary>
-    public void Init()
+    public override void Init()
     {
         Instance = this;
 
@@ -99,7 +99,7 @@ public class GameShopBox : MonoBehaviour {
     /// <summary>
     /// 隐藏
     /// </summary>
-    public void Hide()
+    public override void Hide()
     {
         GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ModelBox;
         BlackBGControl.Instance.HideBlackBG(playTime);
@@ -109,7 +109,7 @@ public class GameShopBox : MonoBehaviour {
     /// <summary>
     /// 回退按钮
     /// </summary>
-    public void BackOnClick()
+    public override void BackOnClick()
     {
         Hide();
     }
@@ -117,7 +117,7 @@ public class GameShopBox : MonoBehaviour {
     /// <summary>
     /// 显示
     /// </summary>
-    public void Show()
+    public override void Show()
     {
         GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ShopBox;
 

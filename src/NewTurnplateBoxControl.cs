@@ -38,7 +38,7 @@ public class NewTurnplateBoxControl : UIBoxBase
 	{
 		ShowFlashPoint();
 	}
-	private void Disable()
+	private void OnDisable()
 	{
 		StopCoroutine("ShowFlashPointIE");
 	}

@@ -1526,6 +1526,8 @@ public class PlayerController : MonoBehaviour
         AudioManger.Instance.PlaySound(AudioManger.SoundName.Shield);
         protectShield.SetActive(true);
         protectShieldTime = time;
+        StopCoroutine("CancleProtectShield");
+        StartCoroutine("CancleProtectShield");
     }
 
     private IEnumerator CancleProtectShield()
@@ -1680,6 +1682,9 @@ public class PlayerController : MonoBehaviour
         AudioManger.Instance.PlaySound(AudioManger.SoundName.CashMachine);
         // Each pickup raises the multiplier by one; CancleMultipleCoin sets it back to 1.
         MonoSingletonBase<GameData>.Instance.CoinMultiple++;
+        multipleCoinTime = time;
+        StopCoroutine("CancleMultipleCoin");
+        StartCoroutine("CancleMultipleCoin");
     }
 
     private IEnumerator CancleMultipleCoin()

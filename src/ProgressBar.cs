@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class ProgressBar : MonoBehaviour {
 
@@ -14,6 +15,36 @@ public class ProgressBar : MonoBehaviour {
 		float distance = width * Mathf.Clamp01( proportion);
 		ProgressMask.size = new Vector2(width - distance,ProgressMask.size.y);
 		transform.FindChild("Mask").GetComponent<tk2dUIMask>().Build();
+	}
+
+	private float countDownTime;
+
+	/// <summary>
+	/// Shows the bar and empties it over time seconds of unpaused play, then hides it. A new call
+	/// starts it again.
+	/// </summary>
+	public void StartCountDown(float time)
+	{
+		countDownTime = time;
+		gameObject.SetActive(true);
+		StopCoroutine("CountDown");
+		StartCoroutine("CountDown");
+	}
+
+	private IEnumerator CountDown()
+	{
+		float left = countDownTime;
+		while (left > 0)
+		{
+			while (MonoSingletonBase<GameData>.Instance.IsPause)
+			{
+				yield return 0;
+			}
+			SetProgress(left / countDownTime);
+			left -= Time.deltaTime;
+			yield return 0;
+		}
+		gameObject.SetActive(false);
 	}
 	#endregion 
 }

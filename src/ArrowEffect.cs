@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// A prompt arrow that hangs over its target until the target is gone or behind the runner.
+/// </summary>
+public class ArrowEffect : MonoBehaviour
+{
+	public void FollowTarget(Transform target, Vector3 offset)
+	{
+		transform.position = target.position + offset;
+		StartCoroutine(Follow(target, offset));
+	}
+
+	private IEnumerator Follow(Transform target, Vector3 offset)
+	{
+		while (target.gameObject.activeInHierarchy && target.position.z >= PlayerController.Instance.transform.position.z)
+		{
+			transform.position = target.position + offset;
+			yield return 0;
+		}
+		MissionPromptCheckManager.Instace.Recycle(transform);
+	}
+}

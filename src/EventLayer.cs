@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EventLayer
+{
+	UI,
+	Dialog,
+	SecondDialog,
+	ThirdDialog
+}

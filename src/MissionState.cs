@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Ends the run with a win.
+/// </summary>
+public class MissionState : MonoBehaviour
+{
+	public static MissionState Instance;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	public void Win()
+	{
+		MonoSingletonBase<GameData>.Instance.isWin = true;
+		PlayerController.Instance.PlayerWinToStandUpEvent += PlayerWinToStandUp;
+		PlayerController.Instance.WaitToWin();
+		PlayerController.Instance.Win();
+	}
+
+	private void PlayerWinToStandUp()
+	{
+		MonoSingletonBase<GameData>.Instance.IsGameEnd = true;
+		GameRecordBox.Instance.Show();
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class QualitySetting
+{
+	public static bool IsHighQuality = true;
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's AudioClip (UnityEngine): a named, silent clip.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public AudioClip() { }
+
+        public AudioClip(string name) { this.name = name; }
+    }
+}

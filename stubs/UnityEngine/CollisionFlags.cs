@@ -1,0 +1,12 @@
+// Stand-in for Unity's CollisionFlags (UnityEngine).
+namespace UnityEngine
+{
+    [System.Flags]
+    public enum CollisionFlags
+    {
+        None = 0,
+        Sides = 1,
+        Above = 2,
+        Below = 4
+    }
+}

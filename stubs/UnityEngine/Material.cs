@@ -1,0 +1,14 @@
+// Stand-in for Unity's Material (UnityEngine): named float properties.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
+        public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
+
+        public float GetFloat(string propertyName) { return floats.TryGetValue(propertyName, out float v) ? v : 0f; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Unity's SkinnedMeshRenderer (UnityEngine): its shared material.
+namespace UnityEngine
+{
+    public class SkinnedMeshRenderer : Component
+    {
+        public Material sharedMaterial;
+    }
+}
