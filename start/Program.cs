@@ -127,7 +127,7 @@ public static class Program
                 PlayerController.Instance.roadPositionRun, p.x, p.y, p.z, data.CurPlayerState, data.ScoreCount, data.RunDistance,
                 data.PlayerHP, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin), data.IsPause, data.IsDead,
                 Active(UIManager.Instance.playerUI, UIManager.Instance.gameStartBox, UIManager.Instance.gameRecordBox,
-                    UIManager.Instance.scoreBox, UIManager.Instance.gamePayBox, UIManager.Instance.gameResumeBox));
+                    UIManager.Instance.scoreBox, UIManager.Instance.gamePayBox));
         }
         if (UIController.Instance != null)
         {

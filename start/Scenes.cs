@@ -139,8 +139,7 @@ public static class Scenes
         Wire(manager);
 
         Wire(Make<MissionPromptCheckManager>("MissionPromptCheckManager", null));
-        CameraController camera = Wire(Make<CameraController>("Main Camera", Make<CameraFollow>("CameraFollow", null).transform));
-        Wire(camera.GetComponentInParent<CameraFollow>());
+        Make<CameraFollow>("CameraFollow", Make<CameraController>("Main Camera", null).transform);
         Wire(Make<ShowMission>("ShowMission", root, false));
         Wire(Make<MissionState>("MissionState", null));
         Wire(Make<PlayerInfo>("PlayerInfo", null));
@@ -286,7 +285,11 @@ public static class Scenes
             {
                 continue;
             }
-            if (type == typeof(GameObject))
+            if (type.IsArray)
+            {
+                field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+            }
+            else if (type == typeof(GameObject))
             {
                 field.SetValue(component, Make<Transform>(field.Name, component.transform).gameObject);
             }

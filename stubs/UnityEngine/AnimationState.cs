@@ -18,6 +18,5 @@ namespace UnityEngine
 
         public string name { get { return stateName; } }
 
-        public float length { get { return clip.length; } }
     }
 }

@@ -3,8 +3,5 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public AudioClip() { }
-
-        public AudioClip(string name) { this.name = name; }
     }
 }

@@ -1,4 +1,4 @@
-// Part of the stand-in for Unity's engine (UnityEngine): Instantiate's copy of a GameObject hierarchy.
+// Stand-in for Unity's engine core (UnityEngine, internal): Instantiate's copy of a GameObject hierarchy.
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;

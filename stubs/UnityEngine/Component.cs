@@ -35,8 +35,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
-        public Component GetComponent(System.Type type) { return owner.GetComponent(type); }
-
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }

@@ -1,4 +1,4 @@
-// Part of the stand-in for Unity's engine (UnityEngine): the scene, message timing, coroutines and the frame loop.
+// Stand-in for Unity's engine core (UnityEngine, internal): the scene, message timing, coroutines and the frame loop.
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// The host side of the engine stand-in (not Unity API): scenes, frames, input and prefabs for the start program and tests.
+// Stand-in for the Unity player that runs the game (not Unity API; only start/ and tests use it): scenes, frames, input, prefabs.
 using System.Collections.Generic;
 
 namespace UnityEngine

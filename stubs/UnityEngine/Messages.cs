@@ -1,4 +1,4 @@
-// Part of the stand-in for Unity's engine (UnityEngine): finds and calls message methods by reflection.
+// Stand-in for Unity's engine core (UnityEngine, internal): finds and calls message methods by reflection.
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;

@@ -46,11 +46,9 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Values[key] = value; }
 
         public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static void SetFloat(string key, float value) { Values[key] = value; }
 
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }

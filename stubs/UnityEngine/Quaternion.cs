@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public Vector3 eulerAngles;
 
-
         public static Quaternion Euler(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) }; }
         public static Quaternion Euler(Vector3 euler) { return new Quaternion { eulerAngles = euler }; }
     }

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The game keeps static singletons, so every test runs in this one collection, one at a time.
+/// </summary>
+[CollectionDefinition("Game")]
+public class GameCollection
+{
+}
+
+/// <summary>
+/// Loads a scene through the start's scene builders on a fresh engine and an empty save, and
+/// drives it with the start's commands.
+/// </summary>
+public static class Play
+{
+    public static void Load(string scene)
+    {
+        Scenes.Register();
+        EngineHost.Reset();
+        EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
+        PayBuild.PayBuildPayManage.Instance.AnswerForTests("Fail");
+        PublicSceneObject.IsReceiveAndroidBackKeyEvent = true;
+        UnityEngine.Random.InitState(1);
+        EngineHost.LoadScene(scene);
+    }
+
+    /// <summary>
+    /// Runs the start's commands, one a line, and returns the last state line.
+    /// </summary>
+    public static string Do(params string[] commands)
+    {
+        string state = null;
+        foreach (string command in commands)
+        {
+            state = Program.Run(command);
+        }
+        return state;
+    }
+
+    /// <summary>
+    /// Loads GameScene and waits until the intro has handed over to the running runner.
+    /// </summary>
+    public static PlayerController Run()
+    {
+        Load("GameScene");
+        Program.Wait(8.5f);
+        Assert.False(GameData.Instance.IsPause);
+        return PlayerController.Instance;
+    }
+}
