@@ -87,7 +87,7 @@ public static class Program
                     return "unknown command: " + w[0];
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is System.Collections.Generic.KeyNotFoundException)
+        catch (Exception e)
         {
             return "cannot do '" + line.Trim() + "': " + e.Message;
         }

@@ -140,13 +140,14 @@ public static class Scenes
 
         Wire(Make<MissionPromptCheckManager>("MissionPromptCheckManager", null));
         Make<CameraFollow>("CameraFollow", Make<CameraController>("Main Camera", null).transform);
-        Wire(Make<ShowMission>("ShowMission", root, false));
+        Wire(Make<ShowMission>("ShowMission", root)).missionText.gameObject.SetActive(false);
         Wire(Make<MissionState>("MissionState", null));
         Wire(Make<PlayerInfo>("PlayerInfo", null));
         if (LoadingPage.Instance == null)
         {
             // The game always comes here from UIScene, which leaves its loading page behind.
             UnityEngine.Object.Instantiate(Resources.Load("UIScene/LoadingPage"));
+            UIController.FirstIn = false;
         }
     }
 

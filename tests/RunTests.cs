@@ -1,0 +1,287 @@
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The run scene: the intro, steering, items, prompts, and the rules of the animation steps and
+/// the prompt lanes.
+/// </summary>
+[Collection("Game")]
+public class RunTests
+{
+    private static GameData Data
+    {
+        get { return GameData.Instance; }
+    }
+
+    private static AnimationManager Steps
+    {
+        get { return PlayerController.Instance.GetComponentInChildren<AnimationManager>(); }
+    }
+
+    /// <summary>
+    /// Active ItemPool instances of that prefab.
+    /// </summary>
+    private static int Active(string name)
+    {
+        Transform pool = PoolManager.Pools["ItemPool"].transform;
+        int count = 0;
+        for (int i = 0; i < pool.childCount; i++)
+        {
+            if (pool.GetChild(i).name == name && pool.GetChild(i).gameObject.activeSelf)
+            {
+                count++;
+            }
+        }
+        return count;
+    }
+
+    /// <summary>
+    /// Frames until the runner is back on the ground.
+    /// </summary>
+    private static int FramesToLand(PlayerController player)
+    {
+        int frames = 0;
+        do
+        {
+            EngineHost.Frame();
+            frames++;
+        }
+        while (player.transform.position.y > 0 && frames < 120);
+        return frames;
+    }
+
+    [Fact]
+    public void IntroHandsOverToTheRun()
+    {
+        Play.Load("GameScene");
+        Program.Wait(1);
+        Assert.True(UIManager.Instance.gameStartBox.gameObject.activeSelf);
+        Assert.True(Data.IsPause);
+        Program.Wait(1.5f);
+        // GameStartBox has handed over to PlayerController.StartRun, whose intro is still playing.
+        Assert.False(UIManager.Instance.gameStartBox.gameObject.activeSelf);
+        Assert.True(UIManager.Instance.playerUI.gameObject.activeSelf);
+        Assert.True(Data.IsPause);
+        Assert.Equal(0, PlayerController.Instance.transform.position.z);
+        Program.Wait(6);
+        Assert.False(Data.IsPause);
+        Assert.True(Data.isStartRun);
+        float z = PlayerController.Instance.transform.position.z, distance = Data.RunDistance, score = Data.ScoreCount;
+        Program.Wait(40 / 60f);
+        Assert.True(PlayerController.Instance.transform.position.z > z + 6);
+        Assert.True(Data.RunDistance > distance + 6);
+        Assert.Equal(score + 10, Data.ScoreCount);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void KeysSteerJumpAndRoll()
+    {
+        PlayerController player = Play.Run();
+        Play.Do("key D", "wait 0.5");
+        Assert.Equal(1.8f, player.transform.position.x, 2);
+        Play.Do("key A", "key A", "wait 0.5");
+        Assert.Equal(-1.8f, player.transform.position.x, 2);
+        Play.Do("key S");
+        Assert.Equal(PlayerState.Roll, Data.CurPlayerState);
+        Play.Do("wait 1", "key W", "wait 0.15");
+        Assert.True(player.transform.position.y > 0.5f);
+        int plain = FramesToLand(player);
+        Assert.Equal(0, player.transform.position.y, 3);
+        Play.Do("wait 0.5", "key W", "wait 0.15", "key S");
+        int quick = FramesToLand(player);
+        Assert.True(quick + 2 < plain);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void SwipesFollowGetAnglesRules()
+    {
+        PlayerController player = Play.Run();
+        Play.Do("swipe 100 100 200 110");
+        Assert.Equal(PlayerController.RoadPosition.Right, player.roadPositionRun);
+        Play.Do("swipe 200 100 100 90");
+        Assert.Equal(PlayerController.RoadPosition.Middle, player.roadPositionRun);
+        // Leftward: GetAngle's slope has no quadrant, so up-left is negative and down-left positive.
+        Play.Do("wait 0.5", "swipe 100 100 70 160");
+        Assert.True(player.transform.position.y > 0);
+        Assert.Equal(PlayerState.Jump, Data.CurPlayerState);
+        Play.Do("wait 1", "swipe 100 100 70 40");
+        Assert.Equal(PlayerState.Roll, Data.CurPlayerState);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void BlockedLaneChangeBouncesBack()
+    {
+        PlayerController player = Play.Run();
+        BoxCollider wall = new GameObject("Wall").AddComponent<BoxCollider>();
+        wall.size = new Vector3(1.2f, 4, 30);
+        wall.transform.position = new Vector3(1.8f, 0, player.transform.position.z + 14);
+        Play.Do("key D", "wait 0.1");
+        Assert.Equal(PlayerController.RoadPosition.Middle, player.roadPositionRun);
+        Play.Do("wait 0.5");
+        Assert.Equal(0, player.transform.position.x, 1);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void CoinsCountWithTheMultiplierAndTheMagnetPullsOnlyCoins()
+    {
+        Play.Run();
+        Data.CoinMultiple = 2;
+        Play.Do("spawn Coin 0 3", "wait 0.5");
+        Assert.Equal(2, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
+        Data.CoinMultiple = 1;
+        Play.Do("key C", "spawn Coin 1 5", "spawn JumpObstacle -1 5", "wait 1");
+        Assert.Equal(3, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(-1.8f, GameObject.Find("JumpObstacle").transform.position.x);
+        Assert.Equal(1, Data.PlayerHP);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ObstacleEndsTheRun()
+    {
+        Play.Run();
+        Play.Do("spawn JumpObstacle 0 3", "wait 0.5");
+        Assert.Equal(0, Data.PlayerHP);
+        Assert.True(Data.IsDead);
+        Assert.True(UIManager.Instance.gameRecordBox.gameObject.activeSelf);
+        Assert.False(PlayerData.Instance.GetNewPlayerState());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void RollingUnderARollObstacleIsUnhurtAndTallied()
+    {
+        Play.Run();
+        Play.Do("key S", "spawn RollObstacle 0 2", "wait 1");
+        Assert.Equal(1, Data.PlayerHP);
+        Assert.Equal(1, Data.RollObstacleCount);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void StoredShieldTakesOneHit()
+    {
+        Play.Load("GameScene");
+        PlayerData.Instance.SetItemNum("ProtectShield", 1);
+        Program.Wait(8.5f);
+        Assert.True(PlayerController.Instance.CheckProtectShield());
+        Assert.Equal(0, PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield));
+        Play.Do("spawn JumpObstacle 0 3", "wait 0.5");
+        Assert.Equal(1, Data.PlayerHP);
+        Assert.False(PlayerController.Instance.CheckProtectShield());
+        Play.Do("spawn JumpObstacle 0 10", "wait 1.5");
+        Assert.Equal(0, Data.PlayerHP);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TruckSlidesOneLaneOnceNear()
+    {
+        Play.Run();
+        Play.Do("spawn TruckObstacle -1 40", "wait 1");
+        Transform truck = GameObject.Find("TruckObstacle").transform;
+        Assert.Equal(-1.8f, truck.position.x);
+        Play.Do("wait 1");
+        Assert.Equal(1.8f, truck.position.x, 1);
+        Play.Do("wait 2.5");
+        Assert.Equal(1, Data.PlayerHP);
+        Assert.Equal(1, Data.TuoBusObstacleCount);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void MissionAndDangerArrows()
+    {
+        Play.Run();
+        Data.curMissionType = MissionCheckManager.CheckType.RecycleRollObstacle;
+        Play.Do("spawn RollObstacle 1 45", "spawn RollObstacle 1 50", "spawn DinosaurObstacle -1 45", "wait 1");
+        Assert.Equal(1, Active("TargetArrow"));
+        Assert.Equal(1, Active("DangerArrow"));
+        Play.Do("wait 4.5");
+        Assert.Equal(0, Active("TargetArrow") + Active("DangerArrow"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void MissionIconGoesBackToThePool()
+    {
+        Play.Run();
+        UIMissinAnim icon = PoolManager.Pools["ItemPool"].Spawn("MissionIcon").GetComponent<UIMissinAnim>();
+        icon.Anim(new Vector3(0, 200, 0), "icon");
+        Program.Wait(0.4f);
+        Assert.True(icon.gameObject.activeSelf);
+        Program.Wait(0.2f);
+        Assert.False(icon.gameObject.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void PromptLanesAndRecycle()
+    {
+        Play.Load("GameScene");
+        EngineHost.Frame();
+        MissionPromptCheckManager prompts = MissionPromptCheckManager.Instace;
+        Transform moving = null;
+        int[] arrows = { 1, 2, 2, 3 };
+        float[] xs = { -1.01f, -1f, 0.99f, 1f };
+        for (int i = 0; i < xs.Length; i++)
+        {
+            moving = new GameObject("Target").transform;
+            moving.position = new Vector3(xs[i], 0, 10);
+            prompts.ShowMissionPrompt(Vector3.zero, moving);
+            Assert.Equal(arrows[i], Active("TargetArrow"));
+        }
+        // The right lane's target moves to the middle; its arrow, recycled there, frees the middle.
+        moving.position = new Vector3(0, 0, 10);
+        EngineHost.Frame();
+        moving.gameObject.SetActive(false);
+        EngineHost.Frame();
+        Assert.Equal(2, Active("TargetArrow"));
+        foreach (float x in new[] { 0f, 1.8f })
+        {
+            Transform target = new GameObject("Target").transform;
+            target.position = new Vector3(x, 0, 10);
+            prompts.ShowMissionPrompt(Vector3.zero, target);
+            Assert.Equal(3, Active("TargetArrow"));
+        }
+    }
+
+    [Fact]
+    public void AnimationSteps()
+    {
+        PlayerController player = Play.Run();
+        AnimationManager steps = Steps;
+        Play.Do("key S", "wait 0.7");
+        Assert.True(steps.animationState == steps.Roll);
+        Play.Do("wait 0.1");
+        Assert.True(steps.animationState == steps.Run);
+        Assert.Equal(PlayerState.Null, Data.CurPlayerState);
+
+        Play.Do("key W", "wait 0.5");
+        Assert.True(steps.animationState == steps.XiaLuo1);
+        Assert.True(player.transform.position.y > 0);
+        FramesToLand(player);
+        EngineHost.Frame();
+        Assert.True(steps.animationState == steps.Run);
+
+        Data.CurPlayerState = PlayerState.Enlarge;
+        foreach (AnimationManager.AnimationHandle step in new AnimationManager.AnimationHandle[] { steps.Jump1, steps.Jump2, steps.Roll })
+        {
+            steps.animationState = step;
+            EngineHost.Frame();
+            Assert.True(steps.animationState == steps.Run);
+            Assert.Equal(PlayerState.Enlarge, Data.CurPlayerState);
+        }
+
+        Data.IsDead = true;
+        steps.animationState = steps.Roll;
+        EngineHost.Frame();
+        Assert.Equal(PlayerState.Enlarge, Data.CurPlayerState);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
