@@ -7,9 +7,7 @@ namespace UnityEngine
     {
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> pressedSince = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> releasedSince = new HashSet<KeyCode>();
         private static HashSet<KeyCode> down = new HashSet<KeyCode>();
-        private static HashSet<KeyCode> up = new HashSet<KeyCode>();
         private static bool mouseHeld, mousePressedSince, mouseReleasedSince, mouseDown, mouseUp;
 
         public static Vector3 mousePosition { get; private set; }
@@ -19,8 +17,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key) || down.Contains(key); }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
         public static bool GetMouseButton(int button) { return button == 0 && (mouseHeld || mouseDown); }
 
@@ -34,11 +30,7 @@ namespace UnityEngine
                 pressedSince.Add(key);
         }
 
-        internal static void Release(KeyCode key)
-        {
-            if (held.Remove(key))
-                releasedSince.Add(key);
-        }
+        internal static void Release(KeyCode key) { held.Remove(key); }
 
         internal static void MouseDown(Vector2 position)
         {
@@ -61,13 +53,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>What was pressed or released since the last frame becomes this frame's down and up edges.</summary>
+        /// <summary>What was pressed since the last frame becomes this frame's down edges; the mouse gets its up edge too.</summary>
         internal static void BeginFrame()
         {
             down = new HashSet<KeyCode>(pressedSince);
-            up = new HashSet<KeyCode>(releasedSince);
             pressedSince.Clear();
-            releasedSince.Clear();
             mouseDown = mousePressedSince;
             mouseUp = mouseReleasedSince;
             mousePressedSince = mouseReleasedSince = false;
@@ -77,9 +67,7 @@ namespace UnityEngine
         {
             held.Clear();
             pressedSince.Clear();
-            releasedSince.Clear();
             down.Clear();
-            up.Clear();
             mouseHeld = mousePressedSince = mouseReleasedSince = mouseDown = mouseUp = false;
             mousePosition = Vector3.zero;
         }

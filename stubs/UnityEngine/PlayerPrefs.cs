@@ -49,12 +49,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Values[key] = value; }
 
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-        public static void SetString(string key, string value) { Values[key] = value ?? ""; }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteAll() { Values.Clear(); }
-
         public static void Save()
         {
             StringBuilder sb = new StringBuilder();
