@@ -5,11 +5,9 @@ public class tk2dUIMask : MonoBehaviour
 {
     public Vector2 size = new Vector2(1f, 1f);
     public Vector2 builtSize;
-    public int buildCount;
 
     public void Build()
     {
         builtSize = size;
-        buildCount++;
     }
 }
