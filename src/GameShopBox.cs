@@ -102,6 +102,7 @@ public class GameShopBox : UIBoxBase {
     public override void Hide()
     {
         GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ModelBox;
+        UIController.Instance.Hide(UIBoxType.ShopBox);
         BlackBGControl.Instance.HideBlackBG(playTime);
         QuitAnim();
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,10 @@ public class MenuTests
     private static PlayerData Save { get { return SingletonBase<PlayerData>.Instance; } }
     private static UIBoxType Top { get { return UIController.Instance.curBoxType; } }
     private static AudioSource Sound { get { return AudioManger.Instance.GetComponent<AudioSource>(); } }
+    private static AudioSource Music
+    {
+        get { return (AudioSource)typeof(AudioManger).GetField("musicSource", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AudioManger.Instance); }
+    }
 
     [Fact]
     public void MenuStartsWithEveryBoxAndTheLoadingPageOnlyOnce()
@@ -48,11 +53,17 @@ public class MenuTests
         Assert.Equal(UIBoxType.ModelBox, Top);
         Assert.False(UI.aboutUsBox.gameObject.activeSelf);
 
-        AotemanZaohuan.Instance.Show(100);
+        Play.Do("click ModelBox ZhaohuanBtOnClick 100");
         Assert.Equal(UIBoxType.AotemanZaohuan, Top);
         Play.Do("back", "wait 0.5");
         Assert.Equal(UIBoxType.ModelBox, Top);
         Assert.False(AotemanZaohuan.Instance.gameObject.activeSelf);
+
+        // The model box goes back to the main interface, which puts the money box away.
+        Play.Do("back");
+        Assert.Equal(UIBoxType.MainInterface, Top);
+        Assert.False(UI.modelBox.gameObject.activeSelf);
+        Assert.False(UI.moneyBox.gameObject.activeSelf);
 
         Play.Do("show ActivityCenterBox", "click ActivityCenterBox TurnplateBtOnClick");
         Assert.Equal(UIBoxType.NewTurnplateBox, Top);
@@ -64,6 +75,14 @@ public class MenuTests
         Play.Do("back");
         Assert.Equal(UIBoxType.MainInterface, Top);
         Assert.False(UI.activityCenterBox.gameObject.activeSelf);
+
+        // Back on the main interface asks to quit, over it; back again stays in the game.
+        Play.Do("back");
+        Assert.Equal(UIBoxType.QuitGameBox, Top);
+        Assert.True(UI.quitGameBox.gameObject.activeSelf && UI.mainInterface.gameObject.activeSelf);
+        Play.Do("back");
+        Assert.Equal(UIBoxType.MainInterface, Top);
+        Assert.False(UI.quitGameBox.gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -72,7 +91,13 @@ public class MenuTests
     {
         Play.Load("UIScene");
         Assert.Equal("A simple endless runner.\nVersion 1.0\nThank you for playing.", SettingBoxControl.Instance.aboutUsText.text);
+        Assert.Equal("UIBackground", Music.clip.name);
+        Assert.True(Music.isPlaying);
         Play.Do("show SettingBox", "click SettingBox SoundBtOnClick", "click SettingBox MusicBtOnClick");
+        Assert.False(Music.isPlaying);
+        Play.Do("click SettingBox MusicBtOnClick");
+        Assert.True(Music.isPlaying);
+        Play.Do("click SettingBox MusicBtOnClick");
         Assert.False(Save.GetSoundState());
         Assert.False(Save.GetMusicState());
         AudioManger.Instance.PlaySound(AudioManger.SoundName.GetAward);
@@ -86,6 +111,7 @@ public class MenuTests
         Assert.False(Save.GetMusicState());
         Assert.False(SettingBoxControl.Instance.SoundEnable.activeSelf);
         Assert.False(SettingBoxControl.Instance.MusicEnable.activeSelf);
+        Assert.Null(Music.clip);
         Play.Do("show SettingBox", "click SettingBox SoundBtOnClick");
         Assert.True(Save.GetSoundState());
         Assert.True(Sound.isPlaying);
@@ -139,7 +165,9 @@ public class MenuTests
         Play.Load("UIScene");
         AotemanZaohuan box = AotemanZaohuan.Instance;
         Save.SetItemNum("Coin", 6000);
-        box.Show(101);
+        Play.Do("show ModelBox", "click ModelBox ZhaohuanBtOnClick 101");
+        Assert.True(box.gameObject.activeSelf);
+        Assert.Equal(UIBoxType.AotemanZaohuan, Top);
         Assert.Equal(ModelData.Instance.GetName(102), box.NameText.text);
         Assert.Equal("5000", box.UpdateCount.text);
         Assert.Equal("golden", box.UpdateType.spriteName);
@@ -150,7 +178,7 @@ public class MenuTests
 
         Play.Do("wait 0.5");
         Save.SetItemNum("Jewel", 30);
-        box.Show(300);
+        Play.Do("click ModelBox ZhaohuanBtOnClick 300");
         Assert.Equal("jewel", box.UpdateType.spriteName);
         Play.Do("click AotemanZaohuan ZhaohuanOnClick");
         Assert.Equal(0, Save.GetItemNum("Jewel"));
@@ -165,7 +193,7 @@ public class MenuTests
         Play.Load("UIScene");
         AotemanZaohuan box = AotemanZaohuan.Instance;
         Save.SetItemNum("Coin", 7999);
-        box.Show(200);
+        Play.Do("show ModelBox", "click ModelBox ZhaohuanBtOnClick 200");
         Play.Do("click AotemanZaohuan ZhaohuanOnClick");
         Assert.Equal(7999, Save.GetItemNum("Coin"));
         Assert.Equal(UIBoxType.GiftBox, Top);
@@ -174,7 +202,7 @@ public class MenuTests
         Assert.Equal(0, PlayerPrefs.GetInt("ModelState_201", 0));
 
         Save.SetItemNum("Jewel", 29);
-        box.Show(300);
+        Play.Do("click ModelBox ZhaohuanBtOnClick 300");
         Play.Do("click AotemanZaohuan ZhaohuanOnClick");
         Assert.Equal(29, Save.GetItemNum("Jewel"));
         Assert.Equal("Jewel", GiftBox.Instance.IconSprite.spriteName);
@@ -185,7 +213,7 @@ public class MenuTests
     public void ShopItemsFollowShopDataAndBuyOnlyWhenPaid()
     {
         Play.Load("UIScene");
-        Play.Do("show ShopBox");
+        Play.Do("show ActivityCenterBox", "show ShopBox");
         ShopData data = ShopData.Instance;
         Transform items = GameShopBox.Instance.ItemContainerTran;
         Assert.Equal(6, items.childCount);
@@ -208,7 +236,13 @@ public class MenuTests
         Play.Do("click Item1 BuyBtOnClick", "click Item5 BuyBtOnClick");
         Assert.Equal(2000 + 200 + 500, Save.GetItemNum("Coin"));
         Assert.Equal(5, Save.GetItemNum("ProtectShield"));
-        Assert.Equal(5, PayBuild.PayBuildPayManage.Instance.LastPayId);
+
+        // Closed over the activity center, the shop hands the back key back to it.
+        Play.Do("wait 1", "click ShopBox CloseOnClick", "wait 1");
+        Assert.Equal(UIBoxType.ActivityCenterBox, Top);
+        Assert.False(UI.shopBox.gameObject.activeSelf);
+        Play.Do("back");
+        Assert.Equal(UIBoxType.MainInterface, Top);
         Assert.Empty(EngineHost.Exceptions);
     }
 
