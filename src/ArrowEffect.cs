@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using PathologicalGames;
 
 /// <summary>
 /// A prompt arrow that hangs over its target until the target is gone or behind the runner.
@@ -19,6 +20,14 @@ public class ArrowEffect : MonoBehaviour
 			transform.position = target.position + offset;
 			yield return 0;
 		}
-		MissionPromptCheckManager.Instace.Recycle(transform);
+		// A danger arrow takes no lane flag, so it goes straight back to the pool.
+		if (name.CompareTo("DangerArrow") == 0)
+		{
+			PoolManager.Pools["ItemPool"].Despawn(transform);
+		}
+		else
+		{
+			MissionPromptCheckManager.Instace.Recycle(transform);
+		}
 	}
 }

@@ -14,8 +14,8 @@ public class GameData : MonoSingletonBase<GameData>
 	public const float AircraftTime = 5f;
 	public const float SpringJumpSpeed = 15f;
 
-	/// <summary>True until the run starts.</summary>
-	public bool IsPause = true;
+	/// <summary>Set while the run is paused.</summary>
+	public bool IsPause;
 	public bool IsDead;
 	public bool IsGameEnd;
 	public bool isStartRun;
@@ -51,5 +51,10 @@ public class GameData : MonoSingletonBase<GameData>
 	void Awake()
 	{
 		selectedModelId = SingletonBase<PlayerData>.Instance.GetSelectedModel();
+		// Endless mode has no mission.
+		if (!SingletonBase<PlayerData>.Instance.IsWuJinGameMode())
+		{
+			curMissionType = LevelData.Instance.GetMissionType(SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+		}
 	}
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Per level, whether the in-level gift pack and the end-of-level score pack are offered.
+/// Per level, whether the in-level gift pack and the end-of-level score pack are offered, and the
+/// level's mission.
 /// </summary>
 public class LevelData : IData {
 
@@ -26,5 +27,12 @@ public class LevelData : IData {
 
 	public bool GetIsShowEndLevelGfit(int Id){
 		return int.Parse(base.GetProperty("IsShowEndLevelGift", Id)) == 1;
+	}
+
+	/// <summary>
+	/// A MissionCheckManager.CheckType name.
+	/// </summary>
+	public MissionCheckManager.CheckType GetMissionType(int Id){
+		return (MissionCheckManager.CheckType)System.Enum.Parse(typeof(MissionCheckManager.CheckType), base.GetProperty("MissionType", Id));
 	}
 }

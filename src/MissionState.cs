@@ -24,5 +24,6 @@ public class MissionState : MonoBehaviour
 	{
 		MonoSingletonBase<GameData>.Instance.IsGameEnd = true;
 		GameRecordBox.Instance.Show();
+		SingletonBase<PlayerData>.Instance.SetNewPlayerState(false);
 	}
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The score screen after the record screen. It offers the score pack, and its buttons stay off
-/// while the pack is open.
+/// The score screen after the record screen. It offers the score pack; its buttons, home and
+/// again, stay off while the pack is open.
 /// </summary>
 public class ScoreBox : MonoBehaviour
 {
@@ -39,6 +39,16 @@ public class ScoreBox : MonoBehaviour
 		payBoxHide = false;
 		isButtonDisable = true;
 		SetButtonEnable(false);
+	}
+
+	void HomeBtOnClick()
+	{
+		LoadingPage.Instance.LoadScene("UIScene");
+	}
+
+	void AgainBtOnClick()
+	{
+		LoadingPage.Instance.LoadScene("GameScene");
 	}
 
 	void Update()

@@ -12,6 +12,7 @@ public class UIManager : MonoBehaviour
 	public GameStartBox gameStartBox;
 	public GameRecordBox gameRecordBox;
 	public GameResumeBox gameResumeBox;
+	public PauseBox pauseBox;
 	public GamePayBox gamePayBox;
 	public ScoreBox scoreBox;
 	public PlayerController playerController;
@@ -25,6 +26,7 @@ public class UIManager : MonoBehaviour
 		gameRecordBox.Init();
 		gameStartBox.Init();
 		gameResumeBox.Init();
+		pauseBox.Init();
 		gamePayBox.Init();
 		scoreBox.Init();
 		playerController.Init();
@@ -63,11 +65,10 @@ public class UIManager : MonoBehaviour
 		{
 			case GameBackClickManage.ShowType.Game:
 				MonoSingletonBase<GameData>.Instance.IsPause = true;
-				GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.PauseBox;
+				pauseBox.Show();
 				break;
 			case GameBackClickManage.ShowType.PauseBox:
-				GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.Game;
-				gameResumeBox.Show();
+				pauseBox.ResumeBtOnClick();
 				break;
 			case GameBackClickManage.ShowType.GamePayBox:
 				gamePayBox.BackOnClick();

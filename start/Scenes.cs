@@ -129,7 +129,10 @@ public static class Scenes
         manager.gameRecordBox = Wire(Make<GameRecordBox>("GameRecordBox", root, false));
         manager.gameResumeBox = Wire(Make<GameResumeBox>("GameResumeBox", root));
         manager.gameResumeBox.NumberText.gameObject.SetActive(false);
-        manager.scoreBox = Wire(Make<ScoreBox>("ScoreBox", root, false));
+        manager.pauseBox = Make<PauseBox>("PauseBox", root, false);
+        manager.scoreBox = Make<ScoreBox>("ScoreBox", root, false);
+        manager.scoreBox.buttonColliders = new[] { Make<BoxCollider>("HomeBt", manager.scoreBox.transform), Make<BoxCollider>("AgainBt", manager.scoreBox.transform) };
+        Wire(manager.scoreBox);
 
         GamePayBox pay = Make<GamePayBox>("GamePayBox", root, false);
         pay.GiftItem = GiftItems(Make<Transform>("GiftItem", pay.transform));

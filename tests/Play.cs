@@ -17,11 +17,17 @@ public class GameCollection
 /// </summary>
 public static class Play
 {
-    public static void Load(string scene)
+    /// <summary>
+    /// The save file starts with the given lines, "key TAB type TAB value" each.
+    /// </summary>
+    public static void Load(string scene, params string[] save)
     {
         Scenes.Register();
         EngineHost.Reset();
-        EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
+        string folder = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        File.WriteAllLines(Path.Combine(folder, "playerprefs.txt"), save);
+        EngineHost.PersistentDataPath = folder;
         PayBuild.PayBuildPayManage.Instance.AnswerForTests("Fail");
         PublicSceneObject.IsReceiveAndroidBackKeyEvent = true;
         UnityEngine.Random.InitState(1);

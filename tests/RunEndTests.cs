@@ -23,10 +23,7 @@ public class RunEndTests
     /// </summary>
     private static PlayerController Start(int level, int shields = 0)
     {
-        Play.Load("GameScene");
-        PlayerPrefs.SetInt("NewPlayerState", 0);
-        PlayerPrefs.SetInt("SelectedLevel", level);
-        PlayerPrefs.SetInt("ItemNum_ProtectShield", shields);
+        Play.Load("GameScene", "NewPlayerState\tint\t0", "SelectedLevel\tint\t" + level, "ItemNum_ProtectShield\tint\t" + shields);
         Program.Wait(8.5f);
         Assert.False(Data.IsPause);
         return PlayerController.Instance;
@@ -125,6 +122,7 @@ public class RunEndTests
         Assert.Equal((AnimationManager.AnimationHandle)a.StandUp, a.animationState);
         Assert.Equal(z, p.transform.position.z);
         Assert.Equal(1, fired);
+        Assert.False(PlayerData.Instance.GetNewPlayerState());
     }
 
     [Fact]
@@ -133,10 +131,19 @@ public class RunEndTests
         PlayerController p = Start(1);
         Play.Do("back");
         Assert.True(Data.IsPause);
+        Assert.True(PauseBox.Instance.gameObject.activeSelf);
         float z = p.transform.position.z;
         Program.Wait(1);
         Assert.Equal(z, p.transform.position.z);
-        Play.Do("back");
+        Play.Do("click PauseBox ResumeBtOnClick");
+        Assert.False(PauseBox.Instance.gameObject.activeSelf);
+        Program.Wait(2.7f);
+        Assert.False(Data.IsPause);
+
+        // The back key on the pause screen resumes the same way.
+        Play.Do("back", "back");
+        Assert.False(PauseBox.Instance.gameObject.activeSelf);
+        z = p.transform.position.z;
         Assert.False(GameBackClickManage.Instance.AndroidBackKeyEnable);
         Program.Wait(2.3f);
         Assert.True(Data.IsPause);
@@ -161,12 +168,21 @@ public class RunEndTests
         Assert.True(GamePayBox.Instance.gameObject.activeSelf);
         Assert.Equal(GamePayGiftData.GamePayGiftType.MiChang, GamePayBox.Instance.GiftType);
         Assert.False(ScoreBox.Instance.payBoxHide);
+        Assert.False(ScoreBox.Instance.buttonColliders[0].enabled);
+        Play.Do("click GamePayBox CloseBtOnClick", "wait 0.3");
+        Assert.True(ScoreBox.Instance.buttonColliders[0].enabled);
+        Play.Do("click ScoreBox HomeBtOnClick");
+        Assert.True(UIController.Instance != null);
 
         Start(3);
         Play.Do("spawn LittleObstacle 0 3", "wait 1", "click GameRecordBox CloseOnClick");
         Assert.True(ScoreBox.Instance.gameObject.activeSelf);
         Assert.True(ScoreBox.Instance.payBoxHide);
         Assert.False(GamePayBox.Instance.gameObject.activeSelf);
+        Play.Do("click ScoreBox AgainBtOnClick", "wait 8.5");
+        Assert.False(Data.IsDead);
+        Assert.True(Data.isStartRun);
+        Assert.Equal(1, Data.PlayerHP);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -174,9 +190,7 @@ public class RunEndTests
     public void FreeLevelPackGrantsItemsAndResumes()
     {
         Start(2);
-        Play.Do("back");
-        GamePayBox.Instance.Show(true);
-        Play.Do("click GamePayBox GetDiscountGfitOnClick");
+        Play.Do("back", "click PauseBox GiftBtOnClick", "click GamePayBox GetDiscountGfitOnClick");
         Assert.Equal(1000, Items(PlayerData.ItemType.Coin));
         Assert.Equal(1, Items(PlayerData.ItemType.ProtectShield));
         Program.Wait(1.5f + 2.7f);
@@ -249,8 +263,7 @@ public class RunEndTests
     public void UnpaidLevelPackGrantsNothingAndFirstLevelsBuyOnClose()
     {
         Start(3);
-        Play.Do("back");
-        GamePayBox.Instance.Show(true);
+        Play.Do("back", "click PauseBox GiftBtOnClick");
         Assert.Equal(GamePayGiftData.GamePayGiftType.PayKuiZheng, GamePayBox.Instance.GiftType);
         Play.Do("click GamePayBox GetDiscountGfitOnClick");
         Assert.Equal(0, Items(PlayerData.ItemType.Coin) + Items(PlayerData.ItemType.Jewel));
@@ -260,12 +273,9 @@ public class RunEndTests
         // Levels 1 and 2 buy instead of closing, from the back key and the close button alike.
         Start(1);
         PayBuild.PayBuildPayManage.Instance.AnswerForTests("Success");
-        Play.Do("back");
-        GamePayBox.Instance.Show(true);
-        Play.Do("back");
+        Play.Do("back", "click PauseBox GiftBtOnClick", "back");
         Assert.Equal(3000, Items(PlayerData.ItemType.Coin));
-        GamePayBox.Instance.Show(true);
-        Play.Do("click GamePayBox CloseBtOnClick");
+        Play.Do("wait 4.3", "back", "click PauseBox GiftBtOnClick", "click GamePayBox CloseBtOnClick");
         Assert.Equal(6000, Items(PlayerData.ItemType.Coin));
         Assert.True(Data.IsPause);
         Assert.Empty(EngineHost.Exceptions);

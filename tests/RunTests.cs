@@ -55,18 +55,23 @@ public class RunTests
     public void IntroHandsOverToTheRun()
     {
         Play.Load("GameScene");
+        Animation clips = PlayerController.Instance.GetComponentInChildren<Animation>();
         Program.Wait(1);
         Assert.True(UIManager.Instance.gameStartBox.gameObject.activeSelf);
-        Assert.True(Data.IsPause);
         Program.Wait(1.5f);
         // GameStartBox has handed over to PlayerController.StartRun, whose intro is still playing.
         Assert.False(UIManager.Instance.gameStartBox.gameObject.activeSelf);
         Assert.True(UIManager.Instance.playerUI.gameObject.activeSelf);
-        Assert.True(Data.IsPause);
+        Assert.False(Data.isStartRun);
+        Program.Wait(1);
+        Assert.True(clips.IsPlaying("standUp"));
+        Program.Wait(0.5f);
+        Assert.True(clips.IsPlaying("opening"));
         Assert.Equal(0, PlayerController.Instance.transform.position.z);
-        Program.Wait(6);
-        Assert.False(Data.IsPause);
+        Program.Wait(4.5f);
         Assert.True(Data.isStartRun);
+        // The endless mode has no mission.
+        Assert.Equal(MissionCheckManager.CheckType.Null, Data.curMissionType);
         float z = PlayerController.Instance.transform.position.z, distance = Data.RunDistance, score = Data.ScoreCount;
         Program.Wait(40 / 60f);
         Assert.True(PlayerController.Instance.transform.position.z > z + 6);
@@ -195,15 +200,25 @@ public class RunTests
     }
 
     [Fact]
-    public void MissionAndDangerArrows()
+    public void LevelMissionShowsAndArrowsKeepTheirLanes()
     {
-        Play.Run();
-        Data.curMissionType = MissionCheckManager.CheckType.RecycleRollObstacle;
-        Play.Do("spawn RollObstacle 1 45", "spawn RollObstacle 1 50", "spawn DinosaurObstacle -1 45", "wait 1");
-        Assert.Equal(1, Active("TargetArrow"));
+        // A new player on level 1, whose mission is RecycleJumpObstacle, outside the endless mode.
+        Play.Load("GameScene", "GameMode\tstring\tJuQing");
+        Play.Do("wait 9");
+        Assert.True(ShowMission.Instance.missionText.gameObject.activeSelf);
+        Assert.Equal("RecycleJumpObstacle", ShowMission.Instance.missionText.text);
+        Play.Do("wait 2");
+        Assert.False(Data.IsPause);
+
+        Play.Do("spawn DinosaurObstacle -1 41", "spawn JumpObstacle -1 60", "wait 2.5");
         Assert.Equal(1, Active("DangerArrow"));
-        Play.Do("wait 4.5");
-        Assert.Equal(0, Active("TargetArrow") + Active("DangerArrow"));
+        Assert.Equal(1, Active("TargetArrow"));
+        // The dinosaur has passed; its arrow leaves the left lane's mission arrow its lane.
+        Play.Do("wait 2", "spawn JumpObstacle -1 45", "wait 0.6");
+        Assert.Equal(0, Active("DangerArrow"));
+        Assert.Equal(1, Active("TargetArrow"));
+        Play.Do("spawn JumpObstacle 0 45", "spawn JumpObstacle 1 45", "spawn RollObstacle 1 46", "wait 0.6");
+        Assert.Equal(3, Active("TargetArrow"));
         Assert.Empty(EngineHost.Exceptions);
     }
 
