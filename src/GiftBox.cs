@@ -7,20 +7,17 @@ public class GiftBox : UIBoxBase
 {
 	public static GiftBox Instance;
 
-	public tk2dSprite IconSprite;
-
 	public override void Init()
 	{
 		Instance = this;
 	}
 
 	/// <summary>
-	/// Shows the offer of the given item. UIController.Show(GiftBox) only records the box on top,
-	/// it does not call Show() back.
+	/// Shows the offer. UIController.Show(GiftBox) only records the box on top, it does not call
+	/// Show() back.
 	/// </summary>
 	public void Show(PlayerData.ItemType type, bool flag)
 	{
-		IconSprite.SetSprite(type.ToString());
 		Show();
 		UIController.Instance.Show(UIBoxType.GiftBox);
 	}

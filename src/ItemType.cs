@@ -1,13 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// What an item on the road is. The first three share their names with PlayerData's items.
+/// What an item on the road is. Coin shares its name with PlayerData's item.
 /// </summary>
 public enum ItemType
 {
 	Coin,
-	Jewel,
-	ProtectShield,
 	JumpObstacle,
 	RollObstacle,
 	LadderBusObstacle,

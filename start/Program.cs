@@ -12,8 +12,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        Scenes.Register();
-        EngineHost.LoadScene(args.Length > 0 ? args[0] : "UIScene");
+        Open(args.Length > 0 ? args[0] : "UIScene");
         Console.WriteLine(State());
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -25,6 +24,19 @@ public static class Program
             Console.WriteLine(Run(line));
         }
         return 0;
+    }
+
+    /// <summary>
+    /// Starts as the game does, in the menu, and goes on to the given scene.
+    /// </summary>
+    public static void Open(string scene)
+    {
+        Scenes.Register();
+        EngineHost.LoadScene("UIScene");
+        if (scene != "UIScene")
+        {
+            EngineHost.LoadScene(scene);
+        }
     }
 
     /// <summary>
@@ -126,8 +138,8 @@ public static class Program
                 "lane={0} pos={1:0.00} {2:0.00} {3:0.00} state={4} score={5} distance={6:0.0} hp={7} coins={8} pause={9} dead={10} screens={11}",
                 PlayerController.Instance.roadPositionRun, p.x, p.y, p.z, data.CurPlayerState, data.ScoreCount, data.RunDistance,
                 data.PlayerHP, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin), data.IsPause, data.IsDead,
-                Active(UIManager.Instance.playerUI, UIManager.Instance.gameStartBox, UIManager.Instance.gameRecordBox,
-                    UIManager.Instance.scoreBox, UIManager.Instance.gamePayBox));
+                Active(UIManager.Instance.playerUI, UIManager.Instance.gameStartBox, UIManager.Instance.gameRecordBox, UIManager.Instance.pauseBox,
+                    UIManager.Instance.scoreBox, UIManager.Instance.gamePayBox.DiscountGiftBox.activeSelf ? UIManager.Instance.gamePayBox : null));
         }
         if (UIController.Instance != null)
         {
@@ -153,8 +165,15 @@ public static class Program
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
+    /// <summary>
+    /// A number with a decimal point is a float, one without an int.
+    /// </summary>
     private static object Argument(string text)
     {
+        if (text.Contains('.') && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f))
+        {
+            return f;
+        }
         if (int.TryParse(text, out int i))
         {
             return i;

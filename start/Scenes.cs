@@ -85,7 +85,7 @@ public static class Scenes
 
         SpawnPool items = PoolManager.Pools.Create("ItemPool");
         items.AddPrefab(Item<ItemBase>("Coin", ItemType.Coin));
-        foreach (ItemType type in new[] { ItemType.Jewel, ItemType.ProtectShield, ItemType.CaiSeXing, ItemType.ChaoRenJieZhi, ItemType.SaiWenJieZhi })
+        foreach (ItemType type in new[] { ItemType.CaiSeXing, ItemType.ChaoRenJieZhi, ItemType.SaiWenJieZhi })
         {
             items.AddPrefab(Item<ItemBase>(type.ToString(), type));
         }
@@ -96,9 +96,7 @@ public static class Scenes
         items.AddPrefab(Item<ObstacleBase>("LeftTollStation", ItemType.TollStation));
         items.AddPrefab(Item<RollObstacle>("RollObstacle", ItemType.RollObstacle));
         items.AddPrefab(Item<RollObstacle>("RollAndJump", ItemType.RollAndJump));
-        Transform truck = Item<TruckObstacle>("TruckObstacle", ItemType.TruckObstacle);
-        Make<Transform>("Body", truck);
-        items.AddPrefab(truck);
+        items.AddPrefab(Item<TruckObstacle>("TruckObstacle", ItemType.TruckObstacle));
         items.AddPrefab(Wire(Make<ArrowEffect>("TargetArrow", null)).transform);
         items.AddPrefab(Wire(Make<ArrowEffect>("DangerArrow", null)).transform);
         items.AddPrefab(Wire(Make<UIMissinAnim>("MissionIcon", null)).transform);
@@ -146,12 +144,6 @@ public static class Scenes
         Wire(Make<ShowMission>("ShowMission", root)).missionText.gameObject.SetActive(false);
         Wire(Make<MissionState>("MissionState", null));
         Wire(Make<PlayerInfo>("PlayerInfo", null));
-        if (LoadingPage.Instance == null)
-        {
-            // The game always comes here from UIScene, which leaves its loading page behind.
-            UnityEngine.Object.Instantiate(Resources.Load("UIScene/LoadingPage"));
-            UIController.FirstIn = false;
-        }
     }
 
     private static Transform Model(string name)
@@ -179,6 +171,11 @@ public static class Scenes
         T item = Trigger(Make<T>(name, null), new Vector3(1.2f, 2, 1));
         item.itemType = type;
         item.tag = "Item";
+        if (item is ObstacleBase)
+        {
+            // The solid body, untagged: a runner changing lanes into it is stopped at its side.
+            Trigger(Make<Transform>("Body", item.transform), new Vector3(1.2f, 2, 1)).GetComponent<BoxCollider>().isTrigger = false;
+        }
         return item.transform;
     }
 

@@ -22,7 +22,6 @@ public class MenuTests
     [Fact]
     public void MenuStartsWithEveryBoxAndTheLoadingPageOnlyOnce()
     {
-        UIController.FirstIn = true;
         Play.Load("UIScene");
         LoadingPage page = LoadingPage.Instance;
         Assert.True(page != null && page.gameObject.activeSelf);
@@ -162,9 +161,8 @@ public class MenuTests
     [Fact]
     public void SummonShowsTheNextEntryPaysAndUnlocks()
     {
-        Play.Load("UIScene");
+        Play.Load("UIScene", "ItemNum_Coin\tint\t6000");
         AotemanZaohuan box = AotemanZaohuan.Instance;
-        Save.SetItemNum("Coin", 6000);
         Play.Do("show ModelBox", "click ModelBox ZhaohuanBtOnClick 101");
         Assert.True(box.gameObject.activeSelf);
         Assert.Equal(UIBoxType.AotemanZaohuan, Top);
@@ -190,22 +188,22 @@ public class MenuTests
     [Fact]
     public void SummonShortOfCoinsOrJewelsOpensTheGiftBoxAndChargesNothing()
     {
-        Play.Load("UIScene");
+        Play.Load("UIScene", "ItemNum_Coin\tint\t7999", "ItemNum_Jewel\tint\t29");
         AotemanZaohuan box = AotemanZaohuan.Instance;
-        Save.SetItemNum("Coin", 7999);
         Play.Do("show ModelBox", "click ModelBox ZhaohuanBtOnClick 200");
         Play.Do("click AotemanZaohuan ZhaohuanOnClick");
         Assert.Equal(7999, Save.GetItemNum("Coin"));
         Assert.Equal(UIBoxType.GiftBox, Top);
-        Assert.Equal("Coin", GiftBox.Instance.IconSprite.spriteName);
+        Assert.True(UI.giftBox.gameObject.activeSelf);
         Assert.True(box.gameObject.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("ModelState_201", 0));
 
-        Save.SetItemNum("Jewel", 29);
+        Play.Do("back");
+        Assert.False(UI.giftBox.gameObject.activeSelf);
         Play.Do("click ModelBox ZhaohuanBtOnClick 300");
         Play.Do("click AotemanZaohuan ZhaohuanOnClick");
         Assert.Equal(29, Save.GetItemNum("Jewel"));
-        Assert.Equal("Jewel", GiftBox.Instance.IconSprite.spriteName);
+        Assert.True(UI.giftBox.gameObject.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("ModelState_301", 0));
     }
 

@@ -12,7 +12,7 @@ public class GameCollection
 }
 
 /// <summary>
-/// Loads a scene through the start's scene builders on a fresh engine and an empty save, and
+/// Starts a scene as the start does, on a fresh engine (a new process) and a save of its own, and
 /// drives it with the start's commands.
 /// </summary>
 public static class Play
@@ -22,8 +22,8 @@ public static class Play
     /// </summary>
     public static void Load(string scene, params string[] save)
     {
-        Scenes.Register();
         EngineHost.Reset();
+        UIController.FirstIn = true;
         string folder = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         File.WriteAllLines(Path.Combine(folder, "playerprefs.txt"), save);
@@ -31,7 +31,7 @@ public static class Play
         PayBuild.PayBuildPayManage.Instance.AnswerForTests("Fail");
         PublicSceneObject.IsReceiveAndroidBackKeyEvent = true;
         UnityEngine.Random.InitState(1);
-        EngineHost.LoadScene(scene);
+        Program.Open(scene);
     }
 
     /// <summary>

@@ -244,7 +244,7 @@ public class RunEndTests
     }
 
     [Fact]
-    public void ShieldHitOpensRemoveWindowAndRestocksFromStock()
+    public void ShieldTakesOneHitOpensRemoveWindowAndRestocksFromStock()
     {
         PlayerController p = Start(1, 2);
         Assert.True(p.CheckProtectShield());
@@ -257,6 +257,14 @@ public class RunEndTests
         Program.Wait(0.5f);
         Assert.True(p.CheckProtectShield());
         Assert.Equal(0, Items(PlayerData.ItemType.ProtectShield));
+
+        // The last shield takes one hit, with nothing left to restock it; the next hit ends the run.
+        Play.Do("spawn JumpObstacle 0 3", "wait 1.5");
+        Assert.False(p.CheckProtectShield());
+        Assert.Equal(1, Data.PlayerHP);
+        Play.Do("spawn JumpObstacle 0 3", "wait 1");
+        Assert.Equal(0, Data.PlayerHP);
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]

@@ -121,13 +121,10 @@ public class RunTests
     public void BlockedLaneChangeBouncesBack()
     {
         PlayerController player = Play.Run();
-        BoxCollider wall = new GameObject("Wall").AddComponent<BoxCollider>();
-        wall.size = new Vector3(1.2f, 4, 30);
-        wall.transform.position = new Vector3(1.8f, 0, player.transform.position.z + 14);
-        Play.Do("key D", "wait 0.1");
+        Play.Do("spawn LadderBusObstacle 1 0.5", "key D", "wait 0.5");
         Assert.Equal(PlayerController.RoadPosition.Middle, player.roadPositionRun);
-        Play.Do("wait 0.5");
         Assert.Equal(0, player.transform.position.x, 1);
+        Assert.Equal(1, Data.PlayerHP);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -135,11 +132,9 @@ public class RunTests
     public void CoinsCountWithTheMultiplierAndTheMagnetPullsOnlyCoins()
     {
         Play.Run();
-        Data.CoinMultiple = 2;
-        Play.Do("spawn Coin 0 3", "wait 0.5");
+        Play.Do("click Player StartMultipleCoin 3.0", "spawn Coin 0 3", "wait 0.5");
         Assert.Equal(2, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
-        Data.CoinMultiple = 1;
-        Play.Do("key C", "spawn Coin 1 5", "spawn JumpObstacle -1 5", "wait 1");
+        Play.Do("wait 3", "key C", "spawn Coin 1 5", "spawn JumpObstacle -1 5", "wait 1");
         Assert.Equal(3, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
         Assert.Equal(-1.8f, GameObject.Find("JumpObstacle").transform.position.x);
         Assert.Equal(1, Data.PlayerHP);
@@ -165,22 +160,6 @@ public class RunTests
         Play.Do("key S", "spawn RollObstacle 0 2", "wait 1");
         Assert.Equal(1, Data.PlayerHP);
         Assert.Equal(1, Data.RollObstacleCount);
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
-    [Fact]
-    public void StoredShieldTakesOneHit()
-    {
-        Play.Load("GameScene");
-        PlayerData.Instance.SetItemNum("ProtectShield", 1);
-        Program.Wait(8.5f);
-        Assert.True(PlayerController.Instance.CheckProtectShield());
-        Assert.Equal(0, PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield));
-        Play.Do("spawn JumpObstacle 0 3", "wait 0.5");
-        Assert.Equal(1, Data.PlayerHP);
-        Assert.False(PlayerController.Instance.CheckProtectShield());
-        Play.Do("spawn JumpObstacle 0 10", "wait 1.5");
-        Assert.Equal(0, Data.PlayerHP);
         Assert.Empty(EngineHost.Exceptions);
     }
 

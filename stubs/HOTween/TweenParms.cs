@@ -7,7 +7,6 @@ namespace Holoville.HOTween
     {
         internal readonly List<KeyValuePair<string, object>> props = new List<KeyValuePair<string, object>>();
         internal EaseType easeType = EaseType.EaseOutQuad;
-        internal float amplitude = float.NaN;
         internal TweenDelegate.TweenCallback onComplete;
 
         public TweenParms Prop(string propertyName, object endValue)
@@ -25,7 +24,6 @@ namespace Holoville.HOTween
         public TweenParms Ease(EaseType easeType, float amplitude)
         {
             this.easeType = easeType;
-            this.amplitude = amplitude;
             return this;
         }
 

@@ -18,13 +18,9 @@ namespace PayBuild
             }
         }
 
-        /// <summary>The pay id of the last Pay call (0 before any).</summary>
-        public int LastPayId { get; private set; }
-
         /// <summary>Answers the callback at once: "Fail" (unpaid) unless a test set another answer.</summary>
         public void Pay(int payId, PayCallBack callBack)
         {
-            LastPayId = payId;
             if (callBack != null)
                 callBack(answer);
         }

@@ -7,9 +7,6 @@ namespace UnityEngine
     {
         private List<AnimationState> states = new List<AnimationState>();
 
-        /// <summary>Host side: adds a clip (kept in insertion order).</summary>
-        public void AddClip(AnimationClip clip) { AddClip(clip, clip.name); }
-
         /// <summary>Host side: adds a clip under that name (kept in insertion order).</summary>
         public void AddClip(AnimationClip clip, string newName)
         {

@@ -14,13 +14,7 @@ namespace UnityEngine
 
         internal static GameObject Clone(GameObject original)
         {
-            return Clone(original, out Dictionary<object, object> map);
-        }
-
-        internal static GameObject Clone(GameObject original, out Dictionary<object, object> map)
-        {
             Cloner cloner = new Cloner();
-            map = cloner.map;
             GameObject root;
             Engine.suspend++;
             try

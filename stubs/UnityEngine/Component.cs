@@ -39,10 +39,6 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-
         /// <summary>Instantiate's copy step: copies this component's own fields from the original (references remapped).</summary>
         internal virtual void CopyFrom(Component original, Cloner cloner)
         {

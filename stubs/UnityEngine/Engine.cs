@@ -158,8 +158,7 @@ namespace UnityEngine
                 Debug.Log("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = owner, methodName = methodName };
-            co.stack.Push(routine);
+            Coroutine co = new Coroutine { owner = owner, methodName = methodName, routine = routine };
             coroutines.Add(co);
             Step(co);
             return co;
@@ -176,44 +175,26 @@ namespace UnityEngine
 
         private static void Step(Coroutine co)
         {
-            while (!co.done)
+            bool moved;
+            try
             {
-                IEnumerator top = co.stack.Peek();
-                bool moved;
-                try
-                {
-                    moved = top.MoveNext();
-                }
-                catch (System.Exception e)
-                {
-                    co.done = true;
-                    EngineHost.ReportException(e, co.owner.GetType().Name + " coroutine " + (co.methodName ?? ""));
-                    return;
-                }
-                if (co.done)
-                    return;
-                if (!moved)
-                {
-                    co.stack.Pop();
-                    if (co.stack.Count == 0)
-                        co.done = true;
-                    continue;
-                }
-                object y = top.Current;
-                co.lastStepFrame = Time.frameCount;
-                co.resumeTime = 0;
-                co.waitFor = null;
-                if (y is IEnumerator nested)
-                {
-                    co.stack.Push(nested);
-                    continue;
-                }
-                if (y is WaitForSeconds w)
-                    co.resumeTime = Time.gameTime + w.seconds;
-                else if (y is Coroutine other)
-                    co.waitFor = other;
+                moved = co.routine.MoveNext();
+            }
+            catch (System.Exception e)
+            {
+                co.done = true;
+                EngineHost.ReportException(e, co.owner.GetType().Name + " coroutine " + (co.methodName ?? ""));
                 return;
             }
+            if (co.done)
+                return;
+            if (!moved)
+            {
+                co.done = true;
+                return;
+            }
+            co.lastStepFrame = Time.frameCount;
+            co.resumeTime = co.routine.Current is WaitForSeconds w ? Time.gameTime + w.seconds : 0;
         }
 
         private static void ResumeCoroutines()
@@ -223,8 +204,6 @@ namespace UnityEngine
                 if (co.done || co.lastStepFrame >= Time.frameCount)
                     continue;
                 if (Time.gameTime + 1e-6 < co.resumeTime)
-                    continue;
-                if (co.waitFor != null && !co.waitFor.done)
                     continue;
                 Step(co);
             }

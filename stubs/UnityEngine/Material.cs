@@ -8,7 +8,5 @@ namespace UnityEngine
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-
-        public float GetFloat(string propertyName) { return floats.TryGetValue(propertyName, out float v) ? v : 0f; }
     }
 }

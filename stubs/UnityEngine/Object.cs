@@ -1,6 +1,4 @@
 // Stand-in for Unity's Object (UnityEngine): a destroyed object compares equal to null.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Object
@@ -37,17 +35,12 @@ namespace UnityEngine
 
         public override string ToString() { return name; }
 
-        /// <summary>Clones a GameObject (children, components, inner references remapped); for a Component, returns the clone's matching component.</summary>
+        /// <summary>Clones a GameObject (children, components, inner references remapped).</summary>
         public static Object Instantiate(Object original)
         {
             if (original is GameObject go)
                 return Cloner.Clone(go);
-            if (original is Component c)
-            {
-                GameObject clone = Cloner.Clone(c.gameObject, out Dictionary<object, object> map);
-                return (Object)map[c];
-            }
-            throw new System.ArgumentException("Instantiate: only GameObjects and Components can be cloned here");
+            throw new System.ArgumentException("Instantiate: only GameObjects can be cloned here");
         }
 
         /// <summary>Destroys at once: a GameObject with its whole hierarchy, a Component alone.</summary>

@@ -33,8 +33,6 @@ namespace UnityEngine
                     string key = Unescape(parts[0]);
                     if (parts[1] == "int")
                         values[key] = int.Parse(parts[2], CultureInfo.InvariantCulture);
-                    else if (parts[1] == "float")
-                        values[key] = float.Parse(parts[2], CultureInfo.InvariantCulture);
                     else
                         values[key] = Unescape(parts[2]);
                 }
@@ -45,16 +43,13 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value; }
 
-        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
-
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void Save()
         {
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> kv in Values)
             {
-                string type = kv.Value is int ? "int" : kv.Value is float ? "float" : "string";
+                string type = kv.Value is int ? "int" : "string";
                 string value = kv.Value is string s ? Escape(s) : System.Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
                 sb.Append(Escape(kv.Key)).Append('\t').Append(type).Append('\t').Append(value).Append('\n');
             }

@@ -7,6 +7,5 @@ namespace UnityEngine
 
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float time { get { return (float)gameTime; } }
     }
 }
