@@ -257,8 +257,8 @@ public class AnimationManager : MonoBehaviour
 		
 		if(animation[springJump.animation.name].normalizedTime > 0.95f)
 		{
-			// A spring jump sets the fall1 speed to 0.3, but the next step, XiaLuo2, plays fall2.
-			animation[fall1.animation.name].speed = 0.3f;
+			// The next step, XiaLuo2, plays fall2 at 0.3 speed.
+			animation[fall2.animation.name].speed = 0.3f;
 			animationState = XiaLuo2;
 		}
 	}
@@ -326,9 +326,8 @@ public class AnimationManager : MonoBehaviour
 	{
 		animation.Play(opening.animation.name);
 		animation[opening.animation.name].speed = opening.speedAnimation;
-		// The opening clip must fully finish, at 1.0 not 0.95, before StandUp, which never moves
-		// on by itself.
-		if(animation[opening.animation.name].normalizedTime >= 1.0f)
+		// Near the end of the opening clip the runner stands up; StandUp never moves on by itself.
+		if(animation[opening.animation.name].normalizedTime > 0.95f)
 		{
 			animationState = StandUp;
 		}

@@ -166,7 +166,7 @@ public class GameShopBox : UIBoxBase {
     {
 
         gameObject.SetActive(false);
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
+        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
     }
     /// <summary>
     /// 退出动效

@@ -590,7 +590,7 @@ public class PlayerController : MonoBehaviour
                     playerAnimation.Stop();
                     animationManager.animationState = animationManager.TurnRight;
                 }
-                else if (animationManager.animationState == animationManager.Fly)
+                else if (animationManager.animationState == animationManager.Fly || animationManager.animationState == animationManager.FlyTurnLeft || animationManager.animationState == animationManager.FlyTurnRight)
                 {
                     animationManager.animationState = animationManager.FlyTurnRight;
                 }

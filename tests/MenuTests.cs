@@ -239,6 +239,7 @@ public class MenuTests
         Play.Do("wait 1", "click ShopBox CloseOnClick", "wait 1");
         Assert.Equal(UIBoxType.ActivityCenterBox, Top);
         Assert.False(UI.shopBox.gameObject.activeSelf);
+        Assert.Equal(GameEventLayerController.EventLayer.UI, GameEventLayerController.Instance.CurEventLayer);
         Play.Do("back");
         Assert.Equal(UIBoxType.MainInterface, Top);
         Assert.Empty(EngineHost.Exceptions);

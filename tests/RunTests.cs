@@ -68,7 +68,10 @@ public class RunTests
         Program.Wait(0.5f);
         Assert.True(clips.IsPlaying("opening"));
         Assert.Equal(0, PlayerController.Instance.transform.position.z);
-        Program.Wait(4.5f);
+        // The opening clip plays once, then the runner stands.
+        Program.Wait(0.6f);
+        Assert.True(clips.IsPlaying("standUp"));
+        Program.Wait(3.9f);
         Assert.True(Data.isStartRun);
         // The endless mode has no mission.
         Assert.Equal(MissionCheckManager.CheckType.Null, Data.curMissionType);

@@ -65,7 +65,15 @@ namespace UnityEngine
             foreach (AnimationState s in states)
             {
                 if (s.enabled)
+                {
                     s.normalizedTime += deltaTime * s.speed / (s.clip.length > 0f ? s.clip.length : 1f);
+                    // A clip played once stops and rewinds at its end.
+                    if (s.normalizedTime >= 1f)
+                    {
+                        s.enabled = false;
+                        s.normalizedTime = 0f;
+                    }
+                }
             }
         }
 
