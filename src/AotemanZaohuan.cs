@@ -115,7 +115,7 @@ public class AotemanZaohuan : MonoBehaviour {
         if (upgradeType.CompareTo("Coin") == 0)
         {
             // Owning exactly the price is enough; only a strict shortfall opens the offer.
-            if (upgradeCount > SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Coin))
+            if (upgradeCount > PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin))
             {
                 // Returning here charges nothing and leaves this dialog open beneath the offer.
                 GiftBox.Instance.Show(PlayerData.ItemType.Coin, false);
@@ -123,26 +123,26 @@ public class AotemanZaohuan : MonoBehaviour {
             }
             else
             {
-                SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.Coin, upgradeCount);
+                PlayerData.Instance.ReduceItemNum(PlayerData.ItemType.Coin, upgradeCount);
             }
         }
         else if (upgradeType.CompareTo("Jewel") == 0)
         {
-            if (upgradeCount > SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel))
+            if (upgradeCount > PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel))
             {
                 GiftBox.Instance.Show(PlayerData.ItemType.Jewel, false);
                 return;
             }
             else
             {
-                SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, upgradeCount);
+                PlayerData.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, upgradeCount);
             }
         }
         Hide();
 
         // Uses the same +1 offset as InitData, so the unlocked entry matches the name and price
         // shown.
-        SingletonBase<PlayerData>.Instance.UpdateModelState(aotemanId + 1);
+        PlayerData.Instance.UpdateModelState(aotemanId + 1);
     }
 
 }

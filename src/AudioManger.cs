@@ -59,7 +59,7 @@ public class AudioManger : MonoBehaviour
 
 	public void PlaySound(SoundName name)
 	{
-		if (!SingletonBase<PlayerData>.Instance.GetSoundState())
+		if (!PlayerData.Instance.GetSoundState())
 		{
 			return;
 		}
@@ -82,7 +82,7 @@ public class AudioManger : MonoBehaviour
 
 	public void PlayMusic(MusicName name)
 	{
-		if (!SingletonBase<PlayerData>.Instance.GetMusicState())
+		if (!PlayerData.Instance.GetMusicState())
 		{
 			return;
 		}

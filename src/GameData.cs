@@ -50,11 +50,11 @@ public class GameData : MonoSingletonBase<GameData>
 
 	void Awake()
 	{
-		selectedModelId = SingletonBase<PlayerData>.Instance.GetSelectedModel();
+		selectedModelId = PlayerData.Instance.GetSelectedModel();
 		// Endless mode has no mission.
-		if (!SingletonBase<PlayerData>.Instance.IsWuJinGameMode())
+		if (!PlayerData.Instance.IsWuJinGameMode())
 		{
-			curMissionType = LevelData.Instance.GetMissionType(SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+			curMissionType = LevelData.Instance.GetMissionType(PlayerData.Instance.GetSelectedLevel());
 		}
 	}
 }

@@ -103,13 +103,13 @@ public class GamePayBox : MonoBehaviour
 
 
         IsGuanqiaLibao = isGuangQiaLibao;
-        int curLevelId = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
+        int curLevelId = PlayerData.Instance.GetSelectedLevel();
 
         // The score pack appears only if the level allows it and its state is still 0. Otherwise
         // nothing opens and the score screen is told to carry on.
         if (!isGuangQiaLibao)
         {
-            if (LevelData.Instance.GetIsShowEndLevelGfit(curLevelId) && SingletonBase<PlayerData>.Instance.GetEveryLevelScoreLiBaoSate() == 0)
+            if (LevelData.Instance.GetIsShowEndLevelGfit(curLevelId) && PlayerData.Instance.GetEveryLevelScoreLiBaoSate() == 0)
             {
                 InitDiscountGift(GamePayGiftData.GamePayGiftType.MiChang);
                 GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.GamePayBox;
@@ -141,7 +141,7 @@ public class GamePayBox : MonoBehaviour
                 InitDiscountGift(GamePayGiftData.GamePayGiftType.PayKuiZheng);
             }
 
-            MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
+            GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
         }
 
         ScoreBox.Instance.SetButtonDisable();
@@ -184,7 +184,7 @@ public class GamePayBox : MonoBehaviour
             BlackBGControl.Instance.HideBlackBG(0f);
             if (!ClickGetGift)
             {
-                MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+                GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
     
 
 
@@ -293,7 +293,7 @@ public class GamePayBox : MonoBehaviour
         if (this.GiftType == GamePayGiftData.GamePayGiftType.FreeKuiZheng)
         {
             BuyDisountGiftCall("Success");
-            SingletonBase<PlayerData>.Instance.SetGuanqiaLibaoState(true);
+            PlayerData.Instance.SetGuanqiaLibaoState(true);
             return;
         }
 
@@ -318,13 +318,13 @@ public class GamePayBox : MonoBehaviour
         //设置状态
         if (IsGuanqiaLibao)
         {
-            SingletonBase<PlayerData>.Instance.SetEveryLevelLiBaoSate(true);
+            PlayerData.Instance.SetEveryLevelLiBaoSate(true);
         }
         else
         {
-            SingletonBase<PlayerData>.Instance.SetEveryLevelScoreLiBaoSate(true);
+            PlayerData.Instance.SetEveryLevelScoreLiBaoSate(true);
         }
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
 
         //根据类型播放购买成功后的动画效果
 
@@ -336,7 +336,7 @@ public class GamePayBox : MonoBehaviour
             int itemNum = int.Parse(arr[1]);
             string itemType = AwardData.Instance.GetItemType(int.Parse(arr[0]));
 
-            SingletonBase<PlayerData>.Instance.AddItemNum(itemType, itemNum);
+            PlayerData.Instance.AddItemNum(itemType, itemNum);
         }
 
         // The back key is switched off while the purchase effect plays. Nothing in this class
@@ -348,7 +348,7 @@ public class GamePayBox : MonoBehaviour
         CollectInfoEvent.SendEventWithCount(
             CollectInfoEvent.EventType.Purchase_light_,
             ((int)this.GiftType - 2).ToString(),
-            new string[] { "购买的宝石数：", SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString() }
+            new string[] { "购买的宝石数：", PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString() }
             );
     }
 
@@ -362,7 +362,7 @@ public class GamePayBox : MonoBehaviour
         if (IsGuanqiaLibao)
         {
 
-            if (SingletonBase<PlayerData>.Instance.GetSelectedLevel() == 1 || SingletonBase<PlayerData>.Instance.GetSelectedLevel() ==2)
+            if (PlayerData.Instance.GetSelectedLevel() == 1 || PlayerData.Instance.GetSelectedLevel() ==2)
             {
                 BuyDisountGift();
                 return;
@@ -388,7 +388,7 @@ public class GamePayBox : MonoBehaviour
         if (IsGuanqiaLibao)
         {
 
-            if (SingletonBase<PlayerData>.Instance.GetSelectedLevel() == 1 || SingletonBase<PlayerData>.Instance.GetSelectedLevel() == 2)
+            if (PlayerData.Instance.GetSelectedLevel() == 1 || PlayerData.Instance.GetSelectedLevel() == 2)
             {
                 BuyDisountGift();
                 return;

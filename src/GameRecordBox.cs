@@ -40,11 +40,11 @@ public class GameRecordBox : MonoBehaviour {
     public void CreateModel()
     {
         // Outside endless mode no model is spawned.
-        if (!SingletonBase<PlayerData>.Instance.IsWuJinGameMode())
+        if (!PlayerData.Instance.IsWuJinGameMode())
         {
             return;
         }
-        selectModelId = SingletonBase<PlayerData>.Instance.GetSelectedModel();
+        selectModelId = PlayerData.Instance.GetSelectedModel();
         SpawnPool pool = PoolManager.Pools["ModelPool"];
         Transform obj = pool.Spawn(ModelData.Instance.GetPrefabName(selectModelId));
 
@@ -75,7 +75,7 @@ public class GameRecordBox : MonoBehaviour {
 
 
         // The score is truncated toward zero, so 1234.9 shows as "1234".
-        BestDistanceText.text = ((int)MonoSingletonBase<GameData>.Instance.ScoreCount).ToString();
+        BestDistanceText.text = ((int)GameData.Instance.ScoreCount).ToString();
         gameObject.SetActive(true);
         {
             BackgroundPS.Play();

@@ -23,7 +23,7 @@ public class GameResumeBox : MonoBehaviour {
     /// </summary>
     public void Show()
     {
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
         // The back key stays off for the whole countdown and is switched on again at its end.
         GameBackClickManage.Instance.AndroidBackKeyEnable = false;
         StartCoroutine("StartNumberEffect");
@@ -52,8 +52,8 @@ public class GameResumeBox : MonoBehaviour {
 
         NumberText.gameObject.SetActive(false);
         GameBackClickManage.Instance.AndroidBackKeyEnable = true;
-        MonoSingletonBase<GameData>.Instance.IsPause = false;
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+        GameData.Instance.IsPause = false;
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
     }
 
     /// <summary>
@@ -63,8 +63,8 @@ public class GameResumeBox : MonoBehaviour {
     {
 
         GameBackClickManage.Instance.AndroidBackKeyEnable = true;
-        MonoSingletonBase<GameData>.Instance.IsPause = false;
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+        GameData.Instance.IsPause = false;
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
     }
 
     #endregion

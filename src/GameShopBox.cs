@@ -122,7 +122,7 @@ public class GameShopBox : UIBoxBase {
     {
         GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ShopBox;
 
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
         gameObject.SetActive(true);
         BlackBGControl.Instance.ShowBlackBG(80, playTime, 0.5f, EventLayer.ThirdDialog);
         EnterAnim();
@@ -166,7 +166,7 @@ public class GameShopBox : UIBoxBase {
     {
 
         gameObject.SetActive(false);
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
     }
     /// <summary>
     /// 退出动效

@@ -38,7 +38,7 @@ public class GameStartBox : MonoBehaviour {
             GameRecordBox.Instance.CreateModel();
             return;
         }
-        selectModelId = SingletonBase<PlayerData>.Instance.GetSelectedModel();
+        selectModelId = PlayerData.Instance.GetSelectedModel();
         modelPool = PoolManager.Pools["ModelPool"];
         modelTran = modelPool.Spawn(ModelData.Instance.GetPrefabName(selectModelId));
 
@@ -72,7 +72,7 @@ public class GameStartBox : MonoBehaviour {
             AudioManger.Instance.PlaySound(AudioManger.SoundName.StartEffect);
         
 
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.Nothing);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.Nothing);
         gameObject.SetActive(true);
         KaiChangeParticle.Play();
         StartCoroutine("ComeOutEffect");
@@ -83,10 +83,10 @@ public class GameStartBox : MonoBehaviour {
 
     public void Hide()
     {
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
         gameObject.SetActive(false);
         KaiChangeParticle.Stop();
-        MonoSingletonBase<GameData>.Instance.CurPlayerState = PlayerState.Null;
+        GameData.Instance.CurPlayerState = PlayerState.Null;
         // modelPool is set only on the high-quality path of Init.
         if (modelPool != null)
         {

@@ -31,12 +31,12 @@ public class ItemBase : MonoBehaviour
 	{
 		if (itemType == ItemType.Coin)
 		{
-			SingletonBase<PlayerData>.Instance.AddItemNum("Coin", MonoSingletonBase<GameData>.Instance.CoinMultiple);
+			PlayerData.Instance.AddItemNum("Coin", GameData.Instance.CoinMultiple);
 			PlayerController.Instance.PlayGetCoinParticle();
 		}
 		else
 		{
-			SingletonBase<PlayerData>.Instance.AddItemNum(itemType.ToString(), 1);
+			PlayerData.Instance.AddItemNum(itemType.ToString(), 1);
 		}
 		PoolManager.Pools["ItemPool"].Despawn(transform);
 	}
@@ -60,7 +60,7 @@ public class ItemBase : MonoBehaviour
 		// The target moves with the runner, so the direction is taken again every frame.
 		while (true)
 		{
-			while (MonoSingletonBase<GameData>.Instance.IsPause)
+			while (GameData.Instance.IsPause)
 			{
 				yield return 0;
 			}

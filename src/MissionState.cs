@@ -14,7 +14,7 @@ public class MissionState : MonoBehaviour
 
 	public void Win()
 	{
-		MonoSingletonBase<GameData>.Instance.isWin = true;
+		GameData.Instance.isWin = true;
 		PlayerController.Instance.PlayerWinToStandUpEvent += PlayerWinToStandUp;
 		PlayerController.Instance.WaitToWin();
 		PlayerController.Instance.Win();
@@ -22,8 +22,8 @@ public class MissionState : MonoBehaviour
 
 	private void PlayerWinToStandUp()
 	{
-		MonoSingletonBase<GameData>.Instance.IsGameEnd = true;
+		GameData.Instance.IsGameEnd = true;
 		GameRecordBox.Instance.Show();
-		SingletonBase<PlayerData>.Instance.SetNewPlayerState(false);
+		PlayerData.Instance.SetNewPlayerState(false);
 	}
 }

@@ -14,8 +14,8 @@ public class MoneyBox : MonoBehaviour
 	public void Show(System.Action backCall)
 	{
 		backCallBack = backCall;
-		CoinText.text = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Coin).ToString();
-		JewelText.text = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString();
+		CoinText.text = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin).ToString();
+		JewelText.text = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString();
 		this.gameObject.SetActive(true);
 	}
 

@@ -300,7 +300,7 @@ public class NewTurnplateBoxControl : UIBoxBase
 	{		
 		if(!Rolling)
 		{
-			int temp = SingletonBase<PlayerData>.Instance.GetItemNum(ItemType.Coin.ToString());
+			int temp = PlayerData.Instance.GetItemNum(ItemType.Coin.ToString());
 			if(temp < 1000)
 			{
 				AudioManger.Instance.PlaySound(AudioManger.SoundName.ClickError);
@@ -312,7 +312,7 @@ public class NewTurnplateBoxControl : UIBoxBase
 				// Coins are taken before the spin starts. Rolling, the disabled buttons and the
 				// ignored back key block another spin until the award is confirmed.
 				temp -= 1000;
-				SingletonBase<PlayerData>.Instance.SetItemNum(ItemType.Coin.ToString(),temp);
+				PlayerData.Instance.SetItemNum(ItemType.Coin.ToString(),temp);
 			}
 				
 			Rolling = true;

@@ -10,8 +10,8 @@ public class ObstacleBase : ItemBase
 	{
 		// Invincible, enlarged, or in the must-kill or remove-obstacle window: it is knocked away
 		// and the runner is unhurt.
-		if (MonoSingletonBase<GameData>.Instance.isInvincible
-			|| MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge
+		if (GameData.Instance.isInvincible
+			|| GameData.Instance.CurPlayerState == PlayerState.Enlarge
 			|| PlayerController.Instance.IsMustKillong
 			|| PlayerController.Instance.isReduceHideItem)
 		{
@@ -24,7 +24,7 @@ public class ObstacleBase : ItemBase
 		else
 		{
 			IsHertPlayer = true;
-			MonoSingletonBase<GameData>.Instance.PlayerHP--;
+			GameData.Instance.PlayerHP--;
 			PlayerController.Instance.PlayDieAction(itemType == ItemType.TruckObstacle);
 		}
 	}

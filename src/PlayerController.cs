@@ -184,7 +184,7 @@ public class PlayerController : MonoBehaviour
         if (animationManager == null)
         {
             PathologicalGames.SpawnPool modleCollection = PathologicalGames.PoolManager.Pools["ModelPool"];
-            Transform modelTransfrom = modleCollection.Spawn(ModelData.Instance.GetPrefabName(SingletonBase<PlayerData>.Instance.GetSelectedModel()));
+            Transform modelTransfrom = modleCollection.Spawn(ModelData.Instance.GetPrefabName(PlayerData.Instance.GetSelectedModel()));
             modleTran = modelTransfrom;
             modelTransfrom.parent = transform;
             modelTransfrom.localPosition = Vector3.zero;
@@ -192,7 +192,7 @@ public class PlayerController : MonoBehaviour
 
             // Selected model ids are grouped by hundreds; group 3 puts the magnet effect on Bip02
             // instead of Bip01.
-            if (SingletonBase<PlayerData>.Instance.GetSelectedModel() / 100 == 3)
+            if (PlayerData.Instance.GetSelectedModel() / 100 == 3)
             {
                
                 magnetBodyParticle.transform.parent=modelTransfrom.FindChild("Bip02");
@@ -214,8 +214,8 @@ public class PlayerController : MonoBehaviour
         // model is spawned again on the next Init.
         animationManager = GetComponentInChildren<AnimationManager>();
         animationManager.Init();
-        runSpeed = MonoSingletonBase<GameData>.Instance.runSpeed;
-        if (SingletonBase<PlayerData>.Instance.GetNewPlayerState())
+        runSpeed = GameData.Instance.runSpeed;
+        if (PlayerData.Instance.GetNewPlayerState())
         {
             newPlayerGuideCheck.SetActive(true);
         }
@@ -224,13 +224,13 @@ public class PlayerController : MonoBehaviour
             newPlayerGuideCheck.SetActive(false);
         }
 
-        SingletonBase<PlayerData>.Instance.CheckAndSetEveryLevelLiBaoSate();
-        SingletonBase<PlayerData>.Instance.CheckAndSetEveryLevelScoreLiBaoSate();
+        PlayerData.Instance.CheckAndSetEveryLevelLiBaoSate();
+        PlayerData.Instance.CheckAndSetEveryLevelScoreLiBaoSate();
     }
 
     public void Reborn()
     {
-        MonoSingletonBase<GameData>.Instance.isStartRun = true;
+        GameData.Instance.isStartRun = true;
         animationManager.animationState = animationManager.Run;
         // PlayerHP must be above 0 before this call, or UpdateAction exits at once.
         StartCoroutine("UpdateAction");
@@ -254,7 +254,7 @@ public class PlayerController : MonoBehaviour
 
         // The event layer stays Nothing through the whole intro and is set to UI only just before
         // running.
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.Nothing);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.Nothing);
         CameraController.Instance.StartRun();
       
         startRunParticle.gameObject.SetActive(true);
@@ -273,16 +273,16 @@ public class PlayerController : MonoBehaviour
         // Timing from the start of Opening: 1.2 s, then the rest of GetKaiChangTime, then StandUp
         // until 4 s after Opening began. Example: a GetKaiChangTime of 3 waits 1.8 s and then 1 s.
         // The intro totals 1 + 0.5 + 4 = 5.5 s, plus 2.5 s when the mode is not WuJin.
-        yield return new WaitForSeconds(ModelData.Instance.GetKaiChangTime(MonoSingletonBase<GameData>.Instance.selectedModelId) - 1.2f);
+        yield return new WaitForSeconds(ModelData.Instance.GetKaiChangTime(GameData.Instance.selectedModelId) - 1.2f);
         animationManager.animationState = animationManager.StandUp;
-        yield return new WaitForSeconds(4 - ModelData.Instance.GetKaiChangTime(MonoSingletonBase<GameData>.Instance.selectedModelId));
-        if (SingletonBase<PlayerData>.Instance.GetGameMode().CompareTo("WuJin") != 0)
+        yield return new WaitForSeconds(4 - ModelData.Instance.GetKaiChangTime(GameData.Instance.selectedModelId));
+        if (PlayerData.Instance.GetGameMode().CompareTo("WuJin") != 0)
         {
             ShowMission.Instance.Show();
             yield return new WaitForSeconds(2.5f);
         }
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
-        if(!SingletonBase<PlayerData>.Instance.GetNewPlayerState())
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+        if(!PlayerData.Instance.GetNewPlayerState())
         {
             GameBackClickManage.Instance.AndroidBackKeyEnable = true;
         }
@@ -290,9 +290,9 @@ public class PlayerController : MonoBehaviour
         // The start shield is applied before isStartRun is set, using one stored shield if there
         // is any.
         ShowProtectShield();
-        MonoSingletonBase<GameData>.Instance.isStartRun = true;
-        MonoSingletonBase<GameData>.Instance.IsPause = false;
-        MonoSingletonBase<GameData>.Instance.IsGameEnd = false;
+        GameData.Instance.isStartRun = true;
+        GameData.Instance.IsPause = false;
+        GameData.Instance.IsGameEnd = false;
         animationManager.animationState = animationManager.Run;
         // The run loop is started by name so that StopCoroutine("UpdateAction") in WaitToEnd can
         // stop it; Unity stops coroutines by name only when they were started by name.
@@ -301,10 +301,10 @@ public class PlayerController : MonoBehaviour
 
     private void ShowProtectShield()
     {
-        int num = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.ProtectShield);
+        int num = PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield);
         if (num > 0)
         {
-            ShowProtectShield(GameData.ProtectShieldTime*MonoSingletonBase<GameData>.Instance.ProtectShieldTimeAddPercent);
+            ShowProtectShield(GameData.ProtectShieldTime*GameData.Instance.ProtectShieldTimeAddPercent);
         }
     }
 
@@ -347,7 +347,7 @@ public class PlayerController : MonoBehaviour
         animationManager.animationState = animationManager.StandUp;
         yield return new WaitForSeconds(1f);
         animationManager.animationState = animationManager.Opening;
-        yield return new WaitForSeconds(ModelData.Instance.GetKaiChangTime(MonoSingletonBase<GameData>.Instance.selectedModelId));
+        yield return new WaitForSeconds(ModelData.Instance.GetKaiChangTime(GameData.Instance.selectedModelId));
         playerAnimation.Stop();
         animationManager.animationState =animationManager.StandUp;
     }
@@ -408,21 +408,21 @@ public class PlayerController : MonoBehaviour
     private IEnumerator UpdateAction()
     {
         // The loop ends once PlayerHP drops to 0 or below, then steps back and sets IsDead.
-        while (MonoSingletonBase<GameData>.Instance.PlayerHP > 0)
+        while (GameData.Instance.PlayerHP > 0)
         {
             // While paused, nothing moves and no input is read; this inner loop waits one frame at
             // a time.
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
             // Input is read before CheckLane and MoveForward so a swipe acts in the same frame.
             // Once isWin is set, input stops, but lane easing and forward motion keep running.
-            if (keyInput && !MonoSingletonBase<GameData>.Instance.isWin)
+            if (keyInput && !GameData.Instance.isWin)
             {
                 KeyInput();
             }
-            if (touchInput && !MonoSingletonBase<GameData>.Instance.isWin)
+            if (touchInput && !GameData.Instance.isWin)
             {
                 DirectionAngleInput();
             }
@@ -435,7 +435,7 @@ public class PlayerController : MonoBehaviour
             yield return 0;
         }
         StartCoroutine(MoveBack());
-        MonoSingletonBase<GameData>.Instance.IsDead = true;
+        GameData.Instance.IsDead = true;
     }
 
     #region dead
@@ -488,19 +488,19 @@ public class PlayerController : MonoBehaviour
     {
         // runSpeed is re-read every frame so power-ups that change GameData.runSpeed take effect
         // at once.
-        runSpeed = MonoSingletonBase<GameData>.Instance.runSpeed;
+        runSpeed = GameData.Instance.runSpeed;
         //判断角色是否处于弹飞状态
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.SpringJump)
+        if (GameData.Instance.CurPlayerState == PlayerState.SpringJump)
         {
             // Switching to SpringJumping at once makes the launch happen on a single frame.
             // runDirection is zeroed so leftover fall speed doesn't shorten it.
-            MonoSingletonBase<GameData>.Instance.CurPlayerState = PlayerState.SpringJumping;
+            GameData.Instance.CurPlayerState = PlayerState.SpringJumping;
             runDirection = Vector3.zero;
             TakeOff();
         }
 
         //判断角色是否处于以冲刺状态向空中飞翔状态
-        if (!IsFlying && MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.PreFly)
+        if (!IsFlying && GameData.Instance.CurPlayerState == PlayerState.PreFly)
         {
             // IsFlying guards the same one-shot launch for PreFly; EndFly clears it.
             IsFlying = true;
@@ -521,10 +521,10 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            if (MonoSingletonBase<GameData>.Instance.CurPlayerState != PlayerState.SpringJumping &&
-                MonoSingletonBase<GameData>.Instance.CurPlayerState != PlayerState.Fly &&
-                MonoSingletonBase<GameData>.Instance.CurPlayerState != PlayerState.PreFly &&
-                MonoSingletonBase<GameData>.Instance.CurPlayerState != PlayerState.LastFly &&
+            if (GameData.Instance.CurPlayerState != PlayerState.SpringJumping &&
+                GameData.Instance.CurPlayerState != PlayerState.Fly &&
+                GameData.Instance.CurPlayerState != PlayerState.PreFly &&
+                GameData.Instance.CurPlayerState != PlayerState.LastFly &&
                directInput == DirectionInput.Down)
             {
                 QuickGround();            
@@ -559,12 +559,12 @@ public class PlayerController : MonoBehaviour
         runDirectionByTime = (runDirection + direction) * Time.deltaTime;
         characterController.Move(runDirectionByTime);
         // RunDistance grows by the requested z step, not by the distance Move actually covered.
-        MonoSingletonBase<GameData>.Instance.RunDistance += runDirectionByTime.z;
+        GameData.Instance.RunDistance += runDirectionByTime.z;
         // Score is tied to frame count, so it grows with frame rate: 10 points every 40 frames is
         // 15 points per second at 60 fps.
-        if (!MonoSingletonBase<GameData>.Instance.isWin && Time.frameCount % 40 == 0)
+        if (!GameData.Instance.isWin && Time.frameCount % 40 == 0)
         {
-            MonoSingletonBase<GameData>.Instance.ScoreCount += 10;
+            GameData.Instance.ScoreCount += 10;
             //怕玩家死机
             if (transform.position.y < -10)
             {
@@ -693,9 +693,9 @@ public class PlayerController : MonoBehaviour
             }
         }
         // In spring and flying states the roll check is skipped; lane changes above still work.
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.SpringJump || MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.SpringJumping
-            || MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Fly || MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.PreFly 
-            || MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.LastFly)
+        if (GameData.Instance.CurPlayerState == PlayerState.SpringJump || GameData.Instance.CurPlayerState == PlayerState.SpringJumping
+            || GameData.Instance.CurPlayerState == PlayerState.Fly || GameData.Instance.CurPlayerState == PlayerState.PreFly 
+            || GameData.Instance.CurPlayerState == PlayerState.LastFly)
         {
             return;
         }
@@ -777,7 +777,7 @@ public class PlayerController : MonoBehaviour
 
     private void KeyInput()
     {
-        if (MonoSingletonBase<GameData>.Instance.IsPause)
+        if (GameData.Instance.IsPause)
         {
             return;
         }
@@ -811,7 +811,7 @@ public class PlayerController : MonoBehaviour
             else if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow))
             {
                 // An enlarged runner can't jump or roll; touch input keeps the same rule.
-                if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                 {
                     return;
                 }
@@ -823,7 +823,7 @@ public class PlayerController : MonoBehaviour
             //滚动
             else if (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.DownArrow))
             {
-                if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                 {
                     return;
                 }
@@ -888,7 +888,7 @@ public class PlayerController : MonoBehaviour
     #region For Touch 
     private void DirectionAngleInput()
     {
-        if (MonoSingletonBase<GameData>.Instance.IsPause)
+        if (GameData.Instance.IsPause)
         {
             return;
         }
@@ -921,7 +921,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else if (angle >= 45)
                 {
-                    if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                    if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                     {
                         return;
                     }
@@ -931,7 +931,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else if (angle <= -45)
                 {
-                    if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                    if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                     {
                         return;
                     }
@@ -950,7 +950,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else if (angle >= 45)
                 {
-                    if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                    if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                     {
                         return;
                     }
@@ -960,7 +960,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else if (angle <= -45)
                 {
-                    if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                    if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                     {
                         return;
                     }
@@ -978,7 +978,7 @@ public class PlayerController : MonoBehaviour
                 {
                     if (angle > 45 && angle <= 90)
                     {
-                        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                        if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                         {
                             return;
                         }
@@ -995,7 +995,7 @@ public class PlayerController : MonoBehaviour
                 {
                     if (angle < -45 && angle >= -89)
                     {
-                        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                        if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                         {
                             return;
                         }
@@ -1016,7 +1016,7 @@ public class PlayerController : MonoBehaviour
                 {
                     if (angle > -89 && angle < -45)
                     {
-                        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                        if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                         {
                             return;
                         }
@@ -1033,7 +1033,7 @@ public class PlayerController : MonoBehaviour
                 {
                     if (angle > 45 && angle < 89)
                     {
-                        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+                        if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
                         {
                             return;
                         }
@@ -1083,7 +1083,7 @@ public class PlayerController : MonoBehaviour
     #region PlayerEffects
     public void SuperMonsterEffect(SuperMosterPos pos)
     {
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+        if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
         {
             return;
         }
@@ -1207,7 +1207,7 @@ public class PlayerController : MonoBehaviour
         animationManager.animationState = animationManager.PreAcceleration;
         // Pausing freezes the run loop and every timed power-up during the 1 s HOTween scale;
         // EnlargeAnimEnd unpauses.
-        MonoSingletonBase<GameData>.Instance.IsPause = true;
+        GameData.Instance.IsPause = true;
         StartCoroutine(EnlargeAnimUpdate());
         // The model scale doubles, from 0.4 to 0.8.
         HOTween.To(modleTran, 1, new TweenParms()
@@ -1250,11 +1250,11 @@ public class PlayerController : MonoBehaviour
 
     private void EnlargeAnimEnd()
     {
-        MonoSingletonBase<GameData>.Instance.IsPause = false;
+        GameData.Instance.IsPause = false;
         // Stopping the speed-up countdown keeps it from resetting runSpeed during the enlarge.
         StopCoroutine("CancleSpeedUp");
         // Enlarged speed is 1.5 times the original, so 10 becomes 15.
-        MonoSingletonBase<GameData>.Instance.runSpeed = MonoSingletonBase<GameData>.Instance.origRunSpeed * 1.5f;
+        GameData.Instance.runSpeed = GameData.Instance.origRunSpeed * 1.5f;
         animationManager.animationRunSpeed = 1.1f;
         speedUpParticle.gameObject.SetActive(true);
         speedUpParticle.Play();
@@ -1268,7 +1268,7 @@ public class PlayerController : MonoBehaviour
     public void Recovery()
     {
         modleTran.localScale =playerOrigScale;
-        MonoSingletonBase<GameData>.Instance.runSpeed = MonoSingletonBase<GameData>.Instance.origRunSpeed;
+        GameData.Instance.runSpeed = GameData.Instance.origRunSpeed;
         animationManager.animationRunSpeed = 1f;
         speedUpParticle.Stop();
         speedUpParticle.gameObject.SetActive(false);
@@ -1313,32 +1313,32 @@ public class PlayerController : MonoBehaviour
         mustKillSkill.localPosition = new Vector3(0, 0, transform.position.z);
         mustKillDistance = distance;
         // Model kinds 1 to 5 select children 0 to 4 of the spawned prefab.
-        if (IDTool.GetModleKind(SingletonBase<PlayerData>.Instance.GetSelectedModel()) == 1)
+        if (IDTool.GetModleKind(PlayerData.Instance.GetSelectedModel()) == 1)
         {
             curMustkill = MustKillKind.Mustkill1;
             particleEffect = mustKillSkill.GetChild(0).GetComponent<ParticleSystem>();
         }
-        else if (IDTool.GetModleKind(SingletonBase<PlayerData>.Instance.GetSelectedModel()) == 2)
+        else if (IDTool.GetModleKind(PlayerData.Instance.GetSelectedModel()) == 2)
         {
             curMustkill = MustKillKind.MustKill2;
             particleEffect = mustKillSkill.GetChild(1).GetComponent<ParticleSystem>();
             particleEffect.transform.localPosition = new Vector3(0, 0, 23);
 
         }
-        else if (IDTool.GetModleKind(SingletonBase<PlayerData>.Instance.GetSelectedModel()) == 3)
+        else if (IDTool.GetModleKind(PlayerData.Instance.GetSelectedModel()) == 3)
         {
             curMustkill = MustKillKind.MustKill3;
             particleEffect = mustKillSkill.GetChild(2).GetComponent<ParticleSystem>();
             particleEffect.transform.localPosition = new Vector3(-0.8f, 1.563057f, 20);
 
         }
-        else if (IDTool.GetModleKind(SingletonBase<PlayerData>.Instance.GetSelectedModel()) == 4)
+        else if (IDTool.GetModleKind(PlayerData.Instance.GetSelectedModel()) == 4)
         {
             curMustkill = MustKillKind.MustKill4;
             particleEffect = mustKillSkill.GetChild(3).GetComponent<ParticleSystem>();
 
         }
-        else if (IDTool.GetModleKind(SingletonBase<PlayerData>.Instance.GetSelectedModel()) == 5)
+        else if (IDTool.GetModleKind(PlayerData.Instance.GetSelectedModel()) == 5)
         {
             curMustkill = MustKillKind.MustKill5;
             particleEffect = mustKillSkill.GetChild(4).GetComponent<ParticleSystem>();
@@ -1364,25 +1364,25 @@ public class PlayerController : MonoBehaviour
             {
                 IsMustKillong = false;
             }
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
-            distance += MonoSingletonBase<GameData>.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
-            mustKillSkill.transform.localPosition += MonoSingletonBase<GameData>.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
+            distance += GameData.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
+            mustKillSkill.transform.localPosition += GameData.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
             // For kinds 2, 3 and 5, the particle is moved back by the same step, so it keeps its
             // place in the world while the spawned object moves forward.
             if (curMustkill == MustKillKind.MustKill5)
             {
-                particleEffect.transform.localPosition -= MonoSingletonBase<GameData>.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
+                particleEffect.transform.localPosition -= GameData.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
             }
             else if (curMustkill == MustKillKind.MustKill2)
             {
-                particleEffect.transform.localPosition -= MonoSingletonBase<GameData>.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
+                particleEffect.transform.localPosition -= GameData.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
             }
             else if (curMustkill == MustKillKind.MustKill3)
             {
-                particleEffect.transform.localPosition -= MonoSingletonBase<GameData>.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
+                particleEffect.transform.localPosition -= GameData.Instance.runSpeed * 4f * Time.deltaTime * Vector3.forward;
             }
             yield return 0;
         }
@@ -1416,7 +1416,7 @@ public class PlayerController : MonoBehaviour
     {
         while (flyTime > 0)
         {
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
@@ -1466,7 +1466,7 @@ public class PlayerController : MonoBehaviour
         // The timer stops when less than one frame's time is left, rather than at 0.
         while (magnetCheckTime > Time.deltaTime)
         {
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
@@ -1486,7 +1486,7 @@ public class PlayerController : MonoBehaviour
         Instance.StartRemoveObstacle();
         // A hit spends the shield. If more are in stock, another is applied after 0.8 s, which
         // takes one more from the stock.
-        if(SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.ProtectShield)>0)
+        if(PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield)>0)
         {
             StartCoroutine(DelayProtectShieldCheck());
         }
@@ -1496,7 +1496,7 @@ public class PlayerController : MonoBehaviour
     {
         PlayerUI.Instance.ProtectOnceTimeProgress.StartCountDown(0.8f);
         yield return new WaitForSeconds(0.8f);
-        ShowProtectShield(GameData.ProtectShieldTime * MonoSingletonBase<GameData>.Instance.ProtectShieldTimeAddPercent);
+        ShowProtectShield(GameData.ProtectShieldTime * GameData.Instance.ProtectShieldTimeAddPercent);
     }
 
     public void ShowProtectShield(float time)
@@ -1521,7 +1521,7 @@ public class PlayerController : MonoBehaviour
         
         this.isProtectShield = true;
         // Every call takes one shield from the stock, whichever path made it.
-        SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.ProtectShield,1);
+        PlayerData.Instance.ReduceItemNum(PlayerData.ItemType.ProtectShield,1);
         PlayerUI.Instance.ShieldItemData.ShowClippedEffect();
         AudioManger.Instance.PlaySound(AudioManger.SoundName.Shield);
         protectShield.SetActive(true);
@@ -1535,7 +1535,7 @@ public class PlayerController : MonoBehaviour
 
         while (protectShieldTime > 0)
         {
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
@@ -1565,7 +1565,7 @@ public class PlayerController : MonoBehaviour
         StopCoroutine("CancleInvincible");
         invincibleTime = time;
         bodyShowCount = 0;
-        MonoSingletonBase<GameData>.Instance.isInvincible = true;
+        GameData.Instance.isInvincible = true;
         StartCoroutine("CancleInvincible");
     }
 
@@ -1573,7 +1573,7 @@ public class PlayerController : MonoBehaviour
     {
         while (invincibleTime > 0)
         {
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
@@ -1595,7 +1595,7 @@ public class PlayerController : MonoBehaviour
             }
             yield return 0;
         }
-        MonoSingletonBase<GameData>.Instance.isInvincible = false;
+        GameData.Instance.isInvincible = false;
         playerBody.layer = 9;
     }
     #endregion
@@ -1605,8 +1605,8 @@ public class PlayerController : MonoBehaviour
     {
         StopCoroutine("CancleTakeOff");
         // A spring launch resets speed to startRunSpeed.
-        MonoSingletonBase<GameData>.Instance.runSpeed = MonoSingletonBase<GameData>.Instance.startRunSpeed;
-        MonoSingletonBase<GameData>.Instance.CurPlayerState = PlayerState.SpringJump;
+        GameData.Instance.runSpeed = GameData.Instance.startRunSpeed;
+        GameData.Instance.CurPlayerState = PlayerState.SpringJump;
         takeOffHeight = height;
         playerAnimation.Stop();
         animationManager.animationState = animationManager.TakeOff;
@@ -1629,7 +1629,7 @@ public class PlayerController : MonoBehaviour
         float half = takeOffTime / 2;
         while (takeOffTime > 0)
         {
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
@@ -1649,7 +1649,7 @@ public class PlayerController : MonoBehaviour
         speedUpTime = time;
         // Speed-up doubles the original speed, so 10 becomes 20, and runs the animation at 1.3;
         // restarting resets the timer.
-        MonoSingletonBase<GameData>.Instance.runSpeed = MonoSingletonBase<GameData>.Instance.origRunSpeed * 2f;
+        GameData.Instance.runSpeed = GameData.Instance.origRunSpeed * 2f;
         animationManager.animationRunSpeed = 1.3f;
         speedUpParticle.gameObject.SetActive(true);
         speedUpParticle.Play();
@@ -1661,7 +1661,7 @@ public class PlayerController : MonoBehaviour
     {
         while (speedUpTime > 0)
         {
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
@@ -1669,7 +1669,7 @@ public class PlayerController : MonoBehaviour
             yield return 0;
         }
         // The end restores origRunSpeed, whatever speed was in force at the time.
-        MonoSingletonBase<GameData>.Instance.runSpeed = MonoSingletonBase<GameData>.Instance.origRunSpeed;
+        GameData.Instance.runSpeed = GameData.Instance.origRunSpeed;
         animationManager.animationRunSpeed = 1f;
         speedUpParticle.Stop();
         speedUpParticle.gameObject.SetActive(false);
@@ -1681,7 +1681,7 @@ public class PlayerController : MonoBehaviour
     {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.CashMachine);
         // Each pickup raises the multiplier by one; CancleMultipleCoin sets it back to 1.
-        MonoSingletonBase<GameData>.Instance.CoinMultiple++;
+        GameData.Instance.CoinMultiple++;
         multipleCoinTime = time;
         StopCoroutine("CancleMultipleCoin");
         StartCoroutine("CancleMultipleCoin");
@@ -1691,14 +1691,14 @@ public class PlayerController : MonoBehaviour
     {
         while (multipleCoinTime > 0)
         {
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
             {
                 yield return 0;
             }
             multipleCoinTime -= Time.deltaTime;
             yield return 0;
         }
-        MonoSingletonBase<GameData>.Instance.CoinMultiple = 1;
+        GameData.Instance.CoinMultiple = 1;
        
     }
     #endregion

@@ -20,11 +20,11 @@ public class PlayerInfo : MonoBehaviour
 
 	public void CheckAndStartEnlarge()
 	{
-		if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge)
+		if (GameData.Instance.CurPlayerState == PlayerState.Enlarge)
 		{
 			return;
 		}
-		MonoSingletonBase<GameData>.Instance.CurPlayerState = PlayerState.Enlarge;
+		GameData.Instance.CurPlayerState = PlayerState.Enlarge;
 		PlayerController.Instance.Enlarge();
 		StopCoroutine("CancleEnlarge");
 		StartCoroutine("CancleEnlarge");
@@ -36,7 +36,7 @@ public class PlayerInfo : MonoBehaviour
 		float time = enlargeTime;
 		while (time > 0)
 		{
-			while (MonoSingletonBase<GameData>.Instance.IsPause)
+			while (GameData.Instance.IsPause)
 			{
 				yield return 0;
 			}
@@ -44,6 +44,6 @@ public class PlayerInfo : MonoBehaviour
 			yield return 0;
 		}
 		PlayerController.Instance.Recovery();
-		MonoSingletonBase<GameData>.Instance.CurPlayerState = PlayerState.Null;
+		GameData.Instance.CurPlayerState = PlayerState.Null;
 	}
 }

@@ -36,7 +36,7 @@ public class ProgressBar : MonoBehaviour {
 		float left = countDownTime;
 		while (left > 0)
 		{
-			while (MonoSingletonBase<GameData>.Instance.IsPause)
+			while (GameData.Instance.IsPause)
 			{
 				yield return 0;
 			}

@@ -5,10 +5,10 @@ public class RollObstacle : ObstacleBase
     {
         // While rolling the obstacle is passed under, so base.GetItem is skipped; only RollAndJump
         // items add to the dodge count.
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Roll)
+        if (GameData.Instance.CurPlayerState == PlayerState.Roll)
         {
             if (itemType == ItemType.RollAndJump)
-                MonoSingletonBase<GameData>.Instance.XiahuaRollAndJumpCount++;
+                GameData.Instance.XiahuaRollAndJumpCount++;
         }
         else
         {

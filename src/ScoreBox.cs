@@ -27,7 +27,7 @@ public class ScoreBox : MonoBehaviour
 
 	public void Show()
 	{
-		ScoreText.text = ((int)MonoSingletonBase<GameData>.Instance.ScoreCount).ToString();
+		ScoreText.text = ((int)GameData.Instance.ScoreCount).ToString();
 		gameObject.SetActive(true);
 		GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ScoreBox;
 		GameBackClickManage.Instance.PreType = GameBackClickManage.ShowType.Null;

@@ -33,7 +33,7 @@ public class SettingBoxControl : UIBoxBase {
 	{
 		IsFirstChangeMusic = true;
 		Instance = this;
-		if(SingletonBase<PlayerData>.Instance.GetMusicState())
+		if(PlayerData.Instance.GetMusicState())
 		{
 			MusicEnable.SetActive(true);
 		}
@@ -41,7 +41,7 @@ public class SettingBoxControl : UIBoxBase {
 		{
 			MusicEnable.SetActive(false);
 		}
-		if(SingletonBase<PlayerData>.Instance.GetSoundState())
+		if(PlayerData.Instance.GetSoundState())
 		{
 			SoundEnable.SetActive(true);
 		}
@@ -112,7 +112,7 @@ public class SettingBoxControl : UIBoxBase {
 		BlackBGControl.Instance.HideBlackBG(playTime);
 		// Restores curBoxType to the box under settings before the back key can fire again.
 		UIController.Instance.Hide(UIBoxType.SettingBox);
-		MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+		EventLayerController.Instance.SetEventLayer(EventLayer.UI);
 		HOTween.To(transform, playTime, new TweenParms().Prop("localPosition",-hidePos).Ease(EaseType.EaseInOutBack).OnComplete(HideCall));
 	}
 	
@@ -141,36 +141,36 @@ public class SettingBoxControl : UIBoxBase {
 	{
 		// When sound is switched on, the state is saved before the click plays so that the click
 		// can be heard. When it is switched off, no click plays.
-		bool state = SingletonBase<PlayerData>.Instance.GetSoundState();
+		bool state = PlayerData.Instance.GetSoundState();
 		if(state)
 		{
 			SoundEnable.SetActive(false);
 			AudioManger.Instance.PauseSound();
-			SingletonBase<PlayerData>.Instance.SetSoundState(false);
+			PlayerData.Instance.SetSoundState(false);
 		}
 		else
 		{
 			SoundEnable.SetActive(true);
-			SingletonBase<PlayerData>.Instance.SetSoundState(true);
+			PlayerData.Instance.SetSoundState(true);
 			AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
 		}
 	}
 	
 	void MusicBtOnClick()
 	{
-		bool state = SingletonBase<PlayerData>.Instance.GetMusicState();
+		bool state = PlayerData.Instance.GetMusicState();
 		// The click plays before the music state changes, so it sounds in both directions.
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
 		if(state)
 		{
 			MusicEnable.SetActive(false);
 			AudioManger.Instance.PauseMusic();
-			SingletonBase<PlayerData>.Instance.SetMusicState(false);
+			PlayerData.Instance.SetMusicState(false);
 		}
 		else
 		{
 			MusicEnable.SetActive(true);
-			SingletonBase<PlayerData>.Instance.SetMusicState(true);
+			PlayerData.Instance.SetMusicState(true);
 			// On the first enable there is no paused track yet, so the background music is started
 			// fresh. After that it is unpaused. The flag is cleared by either branch, so turning
 			// music off first also counts.

@@ -73,7 +73,7 @@ public class ShopItem : MonoBehaviour
 		{
 			return;
 		}
-		SingletonBase<PlayerData>.Instance.AddItemNum(BuyType, BuyCount);
-		SingletonBase<PlayerData>.Instance.AddItemNum(GiftType, GiftCount);
+		PlayerData.Instance.AddItemNum(BuyType, BuyCount);
+		PlayerData.Instance.AddItemNum(GiftType, GiftCount);
 	}
 }

@@ -18,7 +18,7 @@ public class ShowMission : MonoBehaviour
 
 	public void Show()
 	{
-		missionText.text = MonoSingletonBase<GameData>.Instance.curMissionType.ToString();
+		missionText.text = GameData.Instance.curMissionType.ToString();
 		missionText.gameObject.SetActive(true);
 		StartCoroutine(HideLater());
 	}

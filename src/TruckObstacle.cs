@@ -26,7 +26,7 @@ public class TruckObstacle : ObstacleBase
         {
             // Motion waits until the truck is within 30 units ahead of the player, and holds while
             // paused.
-            while (this.transform.position.z - PlayerController.Instance.transform.position.z > 30 || MonoSingletonBase<GameData>.Instance.IsPause)
+            while (this.transform.position.z - PlayerController.Instance.transform.position.z > 30 || GameData.Instance.IsPause)
             {
                 yield return 0;
             }

@@ -40,6 +40,6 @@ public class TurnplateData : IData {
 	/// Gives the player the slot's count of its item.
 	/// </summary>
 	public void AddAward(int Id){
-		SingletonBase<PlayerData>.Instance.AddItemNum(base.GetProperty("ItemType", Id), GetAwardCount(Id));
+		PlayerData.Instance.AddItemNum(base.GetProperty("ItemType", Id), GetAwardCount(Id));
 	}
 }

@@ -93,19 +93,19 @@ public class UIController : MonoBehaviour {
 				mainInterface.preBoxType = curBoxType;
 				mainInterface.Show();
 				moneyBox.Hide();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+				EventLayerController.Instance.SetEventLayer(EventLayer.UI);
 				break;
 			case UIBoxType.ModelBox:
 				modelBox.preBoxType = curBoxType;
 				modelBox.Show();
 				moneyBox.Show(modelBox.BackOnClick);
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+				EventLayerController.Instance.SetEventLayer(EventLayer.UI);
 				break;
 			case UIBoxType.SettingBox:
 				settingBox.preBoxType = curBoxType;
 				settingBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.QuitGameBox:
 				// On this channel the method returns early. curBoxType, preBoxType and the event
@@ -119,8 +119,8 @@ public class UIController : MonoBehaviour {
 				{
 					quitGameBox.preBoxType = curBoxType;
 					quitGameBox.Show();
-					MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-					MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+					EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+					DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				}
 				break;
 			case UIBoxType.ActivityCenterBox:
@@ -128,37 +128,37 @@ public class UIController : MonoBehaviour {
 				// key to the main interface.
 				activityCenterBox.preBoxType = UIBoxType.MainInterface;
 				activityCenterBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.NewTurnplateBox:
 				newTurnplateBox.preBoxType = curBoxType;
 				newTurnplateBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.KeyConversionBox:
 				keyConversionBox.preBoxType = curBoxType;
 				keyConversionBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.ConversionCenterBox:
 				conversionCenterBox.preBoxType = curBoxType;
 				conversionCenterBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.SystemAwardBox:
 				systemAwardBox.preBoxType = curBoxType;
 				systemAwardBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;					
 			case UIBoxType.ShopBox:
 				shopBox.preBoxType = curBoxType;
 				shopBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
 				break;
 			case UIBoxType.DuplicateBox:
 				duplicateBox.preBoxType = curBoxType;
@@ -168,61 +168,61 @@ public class UIController : MonoBehaviour {
 			case UIBoxType.AccessGiftBagBox:
 				accessGiftBagBox.preBoxType = curBoxType;
 				accessGiftBagBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.StrngthBox:
 				// Strength always returns to DuplicateBox, not to the box that opened it.
 				strengthBox.preBoxType = UIBoxType.DuplicateBox;
 				strengthBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
 				break;
 			case UIBoxType.GiftBox:
 				giftBox.preBoxType = curBoxType;
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.SecondDialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.SecondDialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
 				break;
 			case UIBoxType.SupperGiftBagBox:
 				supperGiftBagBox.preBoxType = UIBoxType.MainInterface;
 				supperGiftBagBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.FirstBuyBox:
 				firstBuyBox.preBoxType = UIBoxType.MainInterface;
 				firstBuyBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.LevelInfoBox:
 				levelInfoBox.preBoxType = curBoxType;
 				levelInfoBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.AboutUsBox:
 				aboutUsBox.preBoxType = curBoxType;
 				aboutUsBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.HelpBox:
 				helpBox.preBoxType = curBoxType;
 				helpBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.AoteJiazhuBox:
 				aoteJiazhuBox.preBoxType = curBoxType;
 				aoteJiazhuBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 			case UIBoxType.LockWuJinBox:
 				lockWuJinBox.preBoxType = curBoxType;
 				lockWuJinBox.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 				break;
 		}
 			// Any boxType, including one with no case above, becomes the back-key target.

@@ -37,11 +37,11 @@ public class UIManager : MonoBehaviour
 
 	void Update()
 	{
-		if (!isDeadShown && MonoSingletonBase<GameData>.Instance.IsDead)
+		if (!isDeadShown && GameData.Instance.IsDead)
 		{
 			isDeadShown = true;
 			gameRecordBox.Show();
-			SingletonBase<PlayerData>.Instance.SetNewPlayerState(false);
+			PlayerData.Instance.SetNewPlayerState(false);
 		}
 	}
 
@@ -64,7 +64,7 @@ public class UIManager : MonoBehaviour
 		switch (GameBackClickManage.Instance.CurShowType)
 		{
 			case GameBackClickManage.ShowType.Game:
-				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameData.Instance.IsPause = true;
 				pauseBox.Show();
 				break;
 			case GameBackClickManage.ShowType.PauseBox:

@@ -11,7 +11,7 @@ using Xunit;
 public class MenuTests
 {
     private static UIController UI { get { return UIController.Instance; } }
-    private static PlayerData Save { get { return SingletonBase<PlayerData>.Instance; } }
+    private static PlayerData Save { get { return PlayerData.Instance; } }
     private static UIBoxType Top { get { return UIController.Instance.curBoxType; } }
     private static AudioSource Sound { get { return AudioManger.Instance.GetComponent<AudioSource>(); } }
     private static AudioSource Music
