@@ -146,8 +146,7 @@ public class GamePayBox : MonoBehaviour
 
         ScoreBox.Instance.SetButtonDisable();
         
-        float blackBGAlpha = 0.5f;
-        BlackBGControl.Instance.ShowBlackBG(40, blackBGAlpha, 0.5f, EventLayer.UI);
+        BlackBGControl.Instance.ShowBlackBG(40, 0.5f, 0.5f, EventLayer.UI);
         
         // The box starts at scale zero and grows to full size in 0.3 s. High quality adds an
         // overshoot ease.

@@ -32,7 +32,7 @@ public class NewTurnplateBoxControl : UIBoxBase
 	
 	private bool flashDoubleNum = true;
 	private bool Rolling = false;
-	private int temp_id = 0;
+	private int randomNum = 0;
 	#region Unity function
 	private void OnEnable()
 	{
@@ -105,8 +105,8 @@ public class NewTurnplateBoxControl : UIBoxBase
 	{
 		// Item count must not exceed 12, the size of both arrays. AwardIdRandomSum[i] becomes the
 		// total of weights 0..i.
-		int temp = TurnplateData.Instance.GetItemCount();
-		for(int i = 0; i < temp; i++)
+		int itemCount = TurnplateData.Instance.GetItemCount();
+		for(int i = 0; i < itemCount; i++)
 		{
 			AwardIdRandom[i] = TurnplateData.Instance.GetProbability(i);
 		}
@@ -129,12 +129,12 @@ public class NewTurnplateBoxControl : UIBoxBase
 		// Int Random.Range excludes 10100, so this gives 1..100. The first slot whose cumulative
 		// weight reaches it wins: weights 10,20 give sums 10,30, so 25 picks slot 1. If no sum
 		// reaches it, AwardId keeps its previous value.
-		temp_id = Random.Range(100,10100) /100;
-		if(temp_id > 100)
-			temp_id = 100;
+		randomNum = Random.Range(100,10100) /100;
+		if(randomNum > 100)
+			randomNum = 100;
 		for(int i = 0; i < AwardIdRandom.Length ; i++)
 		{
-			if(temp_id <=  AwardIdRandomSum[i])
+			if(randomNum <=  AwardIdRandomSum[i])
 			{
 				AwardId = i;
 				break;
@@ -159,12 +159,12 @@ public class NewTurnplateBoxControl : UIBoxBase
 		// and the pattern stays alternate on each half.
 		for(int i = 0; i < 14;i++)
 		{
-			int temp = i;
+			int colorIndex = i;
 			if(i >= 7)
 			{
-				temp++;
+				colorIndex++;
 			}
-			if(temp % 2 == 0)
+			if(colorIndex % 2 == 0)
 			{
 				if(flashDoubleNum)
 				{
@@ -300,8 +300,8 @@ public class NewTurnplateBoxControl : UIBoxBase
 	{		
 		if(!Rolling)
 		{
-			int temp = PlayerData.Instance.GetItemNum(ItemType.Coin.ToString());
-			if(temp < 1000)
+			int coinCount = PlayerData.Instance.GetItemNum(ItemType.Coin.ToString());
+			if(coinCount < 1000)
 			{
 				AudioManger.Instance.PlaySound(AudioManger.SoundName.ClickError);
 				GiftBox.Instance.Show(PlayerData.ItemType.Coin, false);
@@ -311,8 +311,8 @@ public class NewTurnplateBoxControl : UIBoxBase
 			{
 				// Coins are taken before the spin starts. Rolling, the disabled buttons and the
 				// ignored back key block another spin until the award is confirmed.
-				temp -= 1000;
-				PlayerData.Instance.SetItemNum(ItemType.Coin.ToString(),temp);
+				coinCount -= 1000;
+				PlayerData.Instance.SetItemNum(ItemType.Coin.ToString(),coinCount);
 			}
 				
 			Rolling = true;

@@ -301,8 +301,8 @@ public class PlayerController : MonoBehaviour
 
     private void ShowProtectShield()
     {
-        int num = PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield);
-        if (num > 0)
+        int shieldCount = PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield);
+        if (shieldCount > 0)
         {
             ShowProtectShield(GameData.ProtectShieldTime*GameData.Instance.ProtectShieldTimeAddPercent);
         }
@@ -459,12 +459,12 @@ public class PlayerController : MonoBehaviour
 
     private void Jump()
     {
-        int test = UnityEngine.Random.Range(1, 3);
-        if (test <= 1)
+        int jumpIndex = UnityEngine.Random.Range(1, 3);
+        if (jumpIndex <= 1)
         {
             animationManager.animationState = animationManager.Jump1;
         }
-        else if (test <= 2)
+        else if (jumpIndex <= 2)
         {
             animationManager.animationState = animationManager.Jump2;
         }
@@ -1058,25 +1058,20 @@ public class PlayerController : MonoBehaviour
     #endregion
     
     #region GetAngle In Touch
-    public static float GetAngle(Vector3 form, Vector3 to)
+    public static float GetAngle(Vector3 from, Vector3 to)
     {
-        Vector3 v3 = Vector3.zero;
-        v3.x = to.x;
-        v3.y = form.y;
-        // The names are swapped: x holds the vertical change dy and y the horizontal change dx, so
-        // the result is atan(dy/dx) in degrees, always between -90 and 90. It gives the slope
+        // The result is atan(dy/dx) in degrees, always between -90 and 90. It gives the slope
         // only, not the quadrant, so callers must check the sign of dx themselves. Example:
         // (100,100) to (130,160) gives atan(60/30) = 63.4, and (100,100) to (70,40) gives the same
         // 63.4.
-        float x = to.y - v3.y;
-        float y = v3.x - form.x;
-        float d = x / y;
-        return RadToDegree(Mathf.Atan(d));
+        float dy = to.y - from.y;
+        float dx = to.x - from.x;
+        return RadToDegree(Mathf.Atan(dy / dx));
     }
-    public static float RadToDegree(float radius)
+    public static float RadToDegree(float radian)
     {
 
-        return radius * 180 / Mathf.PI;
+        return radian * 180 / Mathf.PI;
     }
     #endregion
 

@@ -58,9 +58,9 @@ public class UIController : MonoBehaviour {
 		if(FirstIn)
 		{
 			FirstIn = false;
-			GameObject tmp = (GameObject)GameObject.Instantiate(Resources.Load("UIScene/LoadingPage"));
-			tmp.transform.position = Vector3.zero;
-			tmp.SetActive(true);
+			GameObject loadingPage = (GameObject)GameObject.Instantiate(Resources.Load("UIScene/LoadingPage"));
+			loadingPage.transform.position = Vector3.zero;
+			loadingPage.SetActive(true);
 		}
 	}
 	
