@@ -78,7 +78,7 @@ public class AotemanZaohuan : MonoBehaviour {
     /// </summary>
     void HideCall()
     {
-        this.gameObject.gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
     }
 
     private void InitData(int modelId)

@@ -99,7 +99,7 @@ public class NewTurnplateBoxControl : UIBoxBase
 	
 	private void HideCall()
 	{
-		this.gameObject.gameObject.SetActive(false);
+		this.gameObject.SetActive(false);
 	}
 	private void InitData()
 	{
@@ -247,13 +247,6 @@ public class NewTurnplateBoxControl : UIBoxBase
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.GetAward);
 		int count = TurnplateData.Instance.GetAwardCount(awardId);
 		string spriteNmae = TurnplateData.Instance.GetSpriteName(awardId);
-		int len = 0;
-		int tempCount = count;
-		while(tempCount > 0)
-		{
-			tempCount = tempCount/10;
-			len ++;
-		}
 		AwardCount.GetComponent<tk2dTextMesh>().text = "X" + count;
 		TurnplateAwardTran.GetComponent<tk2dSprite>().SetSprite(spriteNmae);
 		// Award grows from 0.4 scale above centre into place in 0.4 s.

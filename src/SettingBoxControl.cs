@@ -92,7 +92,7 @@ public class SettingBoxControl : UIBoxBase {
 			// Killing the running tween first stops an unfinished show or hide tween from fighting
 			// the new one.
 			HOTween.Kill(transform);
-			HOTween.To(transform, playTime, new TweenParms().Prop("localScale", new Vector3(1,1,1)).Ease(Holoville.HOTween.EaseType.EaseOutElastic));
+			HOTween.To(transform, playTime, new TweenParms().Prop("localScale", new Vector3(1,1,1)).Ease(EaseType.EaseOutElastic));
 		}
 		else
 		{
@@ -128,7 +128,7 @@ public class SettingBoxControl : UIBoxBase {
 	
 	void HideCall()
 	{
-		this.gameObject.gameObject.SetActive(false);
+		this.gameObject.SetActive(false);
 	}
 	
 	void CloseBtOnClick()
