@@ -155,13 +155,13 @@ public class GamePayBox : MonoBehaviour
 
         if (QualitySetting.IsHighQuality)
         {
-            DiscountGiftBox.transform.localScale = new Vector3(0, 0, 0);
-            HOTween.To(DiscountGiftBox.transform, 0.3f, new TweenParms().Prop("localScale", new Vector3(1, 1, 1)).Ease(EaseType.EaseOutBack));
+            DiscountGiftBox.transform.localScale = Vector3.zero;
+            HOTween.To(DiscountGiftBox.transform, 0.3f, new TweenParms().Prop("localScale", Vector3.one).Ease(EaseType.EaseOutBack));
         }
         else
         {
-            DiscountGiftBox.transform.localScale = new Vector3(0, 0, 0);
-            HOTween.To(DiscountGiftBox.transform, 0.3f, new TweenParms().Prop("localScale", new Vector3(1, 1, 1)));
+            DiscountGiftBox.transform.localScale = Vector3.zero;
+            HOTween.To(DiscountGiftBox.transform, 0.3f, new TweenParms().Prop("localScale", Vector3.one));
         }
     } 
 
@@ -203,7 +203,7 @@ public class GamePayBox : MonoBehaviour
 
         // HideCall runs only when the 0.2 s shrink ends, so back-key routing and deactivation
         // happen after the animation.
-        HOTween.To(DiscountGiftBox.transform, 0.2f, new TweenParms().Prop("localScale", new Vector3(0, 0, 0)).OnComplete(HideCall));
+        HOTween.To(DiscountGiftBox.transform, 0.2f, new TweenParms().Prop("localScale", Vector3.zero).OnComplete(HideCall));
     }
 
     private void HideCall()

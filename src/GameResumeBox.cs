@@ -43,7 +43,7 @@ public class GameResumeBox : MonoBehaviour {
         while (number > 0)
         {
             NumberText.SetSprite(number.ToString());
-            HOTween.From(NumberText.transform, 0.2f, new TweenParms().Prop("localScale", new Vector3(1, 1, 1)));
+            HOTween.From(NumberText.transform, 0.2f, new TweenParms().Prop("localScale", Vector3.one));
             yield return new WaitForSeconds(0.2f);
             AudioManger.Instance.PlaySound(AudioManger.SoundName.CountDown);
             yield return new WaitForSeconds(0.6f);

@@ -43,9 +43,9 @@ public class GameStartBox : MonoBehaviour {
         modelTran = modelPool.Spawn(ModelData.Instance.GetPrefabName(selectModelId));
 
         modelTran.parent = modelListContainer;
-        modelTran.localPosition = new Vector3(0, 0, 0);
+        modelTran.localPosition = Vector3.zero;
         modelTran.localRotation = Quaternion.Euler(0, 180, 0);
-        modelTran.localScale = new Vector3(0, 0, 0);
+        modelTran.localScale = Vector3.zero;
         modelTran.gameObject.SetActive(true);
         AnimationManager manage = modelTran.GetComponent<AnimationManager>();
         manage.isNotPlayingModel = true;
@@ -99,8 +99,8 @@ public class GameStartBox : MonoBehaviour {
     #region 模型出场动效
     IEnumerator ComeOutEffect()
     {
-        modelTran.localPosition = new Vector3(0f, 0f, 0f);
-        modelTran.localScale = new Vector3(0f, 0f, 0f);
+        modelTran.localPosition = Vector3.zero;
+        modelTran.localScale = Vector3.zero;
 
         yield return new WaitForSeconds(0.2f);
         // Over 2 s the model grows linearly from scale 0 to 0.4 and drops to y -2.8. The 2 s wait

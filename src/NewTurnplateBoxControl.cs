@@ -256,8 +256,8 @@ public class NewTurnplateBoxControl : UIBoxBase
 		ShengLi.gameObject.SetActive(true);
 		ZhongJiang.gameObject.SetActive(true);
 		TurnplateAwardTran.gameObject.SetActive(true);
-		HOTween.To(TurnplateAwardTran,0.4f,new TweenParms().Prop("localPosition",new Vector3(0,0,0)).Ease(EaseType.EaseInBack));
-		HOTween.To(TurnplateAwardTran,0.4f,new TweenParms().Prop("localScale",new Vector3(1,1,1)));
+		HOTween.To(TurnplateAwardTran,0.4f,new TweenParms().Prop("localPosition",Vector3.zero).Ease(EaseType.EaseInBack));
+		HOTween.To(TurnplateAwardTran,0.4f,new TweenParms().Prop("localScale",Vector3.one));
 	}
 	private void HideAward()
 	{

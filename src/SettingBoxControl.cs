@@ -88,17 +88,17 @@ public class SettingBoxControl : UIBoxBase {
 		{
 			playTime = 0.5f;
 			transform.localPosition = Vector3.zero;
-			transform.localScale = new Vector3(0,0,0);
+			transform.localScale = Vector3.zero;
 			// Killing the running tween first stops an unfinished show or hide tween from fighting
 			// the new one.
 			HOTween.Kill(transform);
-			HOTween.To(transform, playTime, new TweenParms().Prop("localScale", new Vector3(1,1,1)).Ease(EaseType.EaseOutElastic));
+			HOTween.To(transform, playTime, new TweenParms().Prop("localScale", Vector3.one).Ease(EaseType.EaseOutElastic));
 		}
 		else
 		{
 			playTime = 0.3f;
 			transform.localPosition = hidePos;
-			transform.localScale = new Vector3(1,1,1);
+			transform.localScale = Vector3.one;
 			HOTween.Kill(transform);
 			HOTween.To(transform, playTime, new TweenParms().Prop("localPosition", Vector3.zero).Ease(EaseType.EaseInOutBack));
 		}
